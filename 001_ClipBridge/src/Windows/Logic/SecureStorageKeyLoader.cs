@@ -1,0 +1,8 @@
+namespace ClipBridge.Windows.Logic;
+
+public enum KeySource { DPAPI, Base64File }
+
+/// <summary>
+/// Warning is null when loading produced nothing to report.
+/// </summary>
+public sealed record KeyLoadResult(string KeyBase64, KeySource Source, string? Warning);

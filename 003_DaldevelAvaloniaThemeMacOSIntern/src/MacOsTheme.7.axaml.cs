@@ -1,0 +1,186 @@
+using System;
+using Avalonia.Markup.Xaml.MarkupExtensions;
+using Avalonia.Media;
+using Avalonia.Styling;
+
+namespace Daldevel.AvaloniaTheme.MacOS.Internal
+{
+    internal partial class MacOsTheme : Styles
+    {
+        private static class ResourceBuilders
+        {
+            /// <summary>
+            /// Builds a brush that follows the system accent colour. Every call returns a new
+            /// instance, so brushes are never shared between resource entries.
+            /// </summary>
+            private static SolidColorBrush CreateAccentBrush(IServiceProvider serviceProvider)
+            {
+                var brush = new SolidColorBrush();
+                // A dynamic resource keeps the binding live, so the brush is recoloured when
+                // SystemAccentColor changes at runtime, such as on a theme or accent switch.
+                var binding = new DynamicResourceExtension("SystemAccentColor").ProvideValue(serviceProvider);
+                brush.Bind(SolidColorBrush.ColorProperty, binding);
+                return brush;
+            }
+
+            /// <summary>
+            /// Copies a theme colour into a brush once, at creation time. A static resource does
+            /// not follow later changes to colorKey.
+            /// </summary>
+            private static SolidColorBrush CreateBrushFromResource(IServiceProvider serviceProvider, string colorKey)
+            {
+                var brush = new SolidColorBrush();
+                var value = new StaticResourceExtension(colorKey).ProvideValue(serviceProvider);
+                // If the key resolves to something that is not a Color, the brush keeps its
+                // default colour instead of throwing.
+                if (value is Color color)
+                {
+                    brush.Color = color;
+                }
+                return brush;
+            }
+
+            public static object AccentColorBrushAt80(IServiceProvider b)
+            {
+                var brush = CreateAccentBrush(b);
+                // Opacity is applied on top of the bound colour's own alpha. It is not written
+                // into Color, so the binding can still replace the colour without losing the 80%
+                // level. A fully opaque accent is drawn with alpha 255 × 0.8 ≈ 204.
+                brush.Opacity = 0.8;
+                return brush;
+            }
+            public static object ChromeWhiteBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemChromeWhiteColor");
+            }
+            public static object WhiteBrush(IServiceProvider b)
+            {
+                // 16777215 is 0x00FFFFFF in ARGB order: red, green and blue are 255 but alpha is
+                // 0, so this brush is fully transparent white.
+                return new SolidColorBrush() { Color = Color.FromUInt32(16777215u) };
+            }
+            public static object BaseHighBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseHighColor");
+            }
+            public static object BaseLowBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseLowColor");
+            }
+            public static object BaseMediumBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseMediumColor");
+            }
+            public static object BaseMediumHighBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseMediumHighColor");
+            }
+            public static object BaseMediumLowBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseMediumLowColor");
+            }
+            public static object ChromeAltLowBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemChromeAltLowColor");
+            }
+            public static object ChromeHighBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemChromeHighColor");
+            }
+            public static object AccentColorBrushAt90(IServiceProvider b)
+            {
+                var brush = CreateAccentBrush(b);
+                brush.Opacity = 0.9;
+                return brush;
+            }
+            public static object AccentColorBrushAt60(IServiceProvider b)
+            {
+                var brush = CreateAccentBrush(b);
+                brush.Opacity = 0.6;
+                return brush;
+            }
+            public static object AccentColorBrushAt80Second(IServiceProvider b)
+            {
+                var brush = CreateAccentBrush(b);
+                brush.Opacity = 0.8;
+                return brush;
+            }
+            public static object ListMediumBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemListMediumColor");
+            }
+            public static object ListLowBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemListLowColor");
+            }
+            public static object ChromeWhiteBrushSecond(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemChromeWhiteColor");
+            }
+            public static object WhiteBrushSecond(IServiceProvider b)
+            {
+                return new SolidColorBrush() { Color = Color.FromUInt32(16777215u) };
+            }
+            /// <summary>
+            /// Unlike the AccentColorBrushAt variants, this leaves Opacity at its default, so the
+            /// accent colour is drawn at its own alpha.
+            /// </summary>
+            public static object AccentColorBindingOnly(IServiceProvider b)
+            {
+                return CreateAccentBrush(b);
+            }
+            public static object BaseHighBrushSecond(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseHighColor");
+            }
+            public static object BaseMediumBrushSecond(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseMediumColor");
+            }
+            public static object BaseMediumHighBrushSecond(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseMediumHighColor");
+            }
+            public static object AltMediumBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemAltMediumColor");
+            }
+            public static object AltHighBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemAltHighColor");
+            }
+            public static object AltMediumBrushSecond(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemAltMediumColor");
+            }
+            public static object BaseLowBrushSecond(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseLowColor");
+            }
+            public static object BaseMediumBrushThird(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseMediumColor");
+            }
+            public static object ListLowBrushSecond(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemListLowColor");
+            }
+            public static object ChromeLowBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemChromeLowColor");
+            }
+            public static object ChromeMediumLowBrush(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemChromeMediumLowColor");
+            }
+            public static object WhiteBrushThird(IServiceProvider b)
+            {
+                return new SolidColorBrush() { Color = Color.FromUInt32(16777215u) };
+            }
+            public static object BaseHighBrushThird(IServiceProvider b)
+            {
+                return CreateBrushFromResource(b, "SystemBaseHighColor");
+            }
+        }
+    }
+}
