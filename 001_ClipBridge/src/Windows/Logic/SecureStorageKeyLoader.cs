@@ -1,7 +1,5 @@
 namespace ClipBridge.Windows.Logic;
 
-public enum KeySource { DPAPI, Base64File }
-
 /// <summary>
 /// Warning is null when loading produced nothing to report.
 /// </summary>

@@ -16,19 +16,6 @@ public enum LockTrigger
     Other
 }
 
-/// <summary>Progress of joining a pairing.</summary>
-public enum PairJoinPhase
-{
-    Idle,
-    Joining,
-    /// <summary>
-    /// AwaitingSas sits between Joining and the Accepted or Failed result.
-    /// </summary>
-    AwaitingSas,
-    Accepted,
-    Failed
-}
-
 /// <summary>The tray icon's state.</summary>
 public enum TrayState
 {
