@@ -21,4 +21,26 @@ public sealed class LogFile
     }
 
     public string Path => _path;
+
+    /// <summary>
+    /// Appends one timestamped line. A line that would take the file past the budget first moves
+    /// the file to "*.1" (replacing the older one), so the log never holds more than twice the
+    /// budget. A log that cannot be written is skipped: logging never fails the caller.
+    /// </summary>
+    public void Write(string line)
+    {
+        var text = $"{DateTimeOffset.Now:yyyy-MM-dd HH:mm:ss.fff} {line}{Environment.NewLine}";
+        lock (_gate)
+        {
+            try
+            {
+                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(_path)!);
+                var info = new FileInfo(_path);
+                if (info.Exists && info.Length + text.Length > _maxBytes)
+                    File.Move(_path, _path + ".1", overwrite: true);
+                File.AppendAllText(_path, text);
+            }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { }
+        }
+    }
 }
