@@ -32,7 +32,7 @@ internal static class BackupsWindow
         Button now = DialogKit.Btn("立即备份");
         var verify = DialogKit.Btn("验证");
         var diff = DialogKit.Btn("预览差异");
-        var close = DialogKit.Btn("关闭", width: 90);
+        var close = DialogKit.Btn("关闭", minWidth: 90);
         close.IsCancel = true;
 
         async System.Threading.Tasks.Task Reload()
@@ -181,8 +181,8 @@ internal static class RestorePreviewWindow
         var error = DialogKit.Text("", VaultUi.ErrorBrush, 0, false, 8);
         body.Children.Add(error);
 
-        var restore = DialogKit.Btn("恢复", width: 90);
-        var close = DialogKit.Btn("取消", width: 90);
+        var restore = DialogKit.Btn("恢复", minWidth: 90);
+        var close = DialogKit.Btn("取消", minWidth: 90);
         close.IsCancel = true;
         body.Children.Add(DialogKit.ButtonRow(restore, close));
 

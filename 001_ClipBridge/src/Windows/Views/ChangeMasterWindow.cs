@@ -101,7 +101,7 @@ internal static class ChangeMasterWindow
             // The fields are wiped whatever the outcome, so a failed attempt has to be retyped.
             current.Clear();
             next.Clear();
-            confirm.Clear(keepKeyFile: false);
+            confirm.Clear(keyFileToo: true);
             busy = false;
             ok.IsEnabled = true;
 
@@ -114,7 +114,7 @@ internal static class ChangeMasterWindow
         dlg.Loaded += (_, _) => current.FocusPassword();
         // However the dialog closes, this stops any pending meter check and wipes all three
         // fields.
-        dlg.Closed += (_, _) => { timer.Stop(); current.Clear(); next.Clear(); confirm.Clear(keepKeyFile: false); };
+        dlg.Closed += (_, _) => { timer.Stop(); current.Clear(); next.Clear(); confirm.Clear(keyFileToo: true); };
 
         dlg.ShowDialog();
     }

@@ -222,7 +222,7 @@ public partial class DevicesPage : UserControl
     {
         if (sender is CheckBox check && check.DataContext is PeerItem peer)
         {
-            // The box is not bound, so its state is read from the click; null or indeterminate
+            // The box shows the peer's setting one way only, so the new state is read from the click; null or indeterminate
             // counts as off.
             var err = await _shell!.SetPeerSendAsync(peer, check.IsChecked == true);
             Tell(err);
@@ -267,7 +267,7 @@ public partial class DevicesPage : UserControl
             }
             // Blocks the peer on removal; the pairing screen opens only when removal succeeded,
             // signalled by a null result.
-            var removed = await _shell!.RemovePeerAsync(peer, block: true);
+            var removed = await _shell!.RemovePeerAsync(peer, forget: true);
             Tell(removed);
             if (removed == null)
             {
@@ -293,7 +293,7 @@ public partial class DevicesPage : UserControl
             MessageBoxButton.YesNo, MessageBoxImage.Warning, MessageBoxResult.No);
         if (ask == MessageBoxResult.Yes)
         {
-            Tell(await _shell!.RemovePeerAsync(peer, block: false));
+            Tell(await _shell!.RemovePeerAsync(peer, forget: false));
         }
     }
 
@@ -307,7 +307,7 @@ public partial class DevicesPage : UserControl
             MessageBoxButton.YesNo, MessageBoxImage.Warning, MessageBoxResult.No);
         if (ask == MessageBoxResult.Yes)
         {
-            Tell(await _shell!.RemovePeerAsync(peer, block: true));
+            Tell(await _shell!.RemovePeerAsync(peer, forget: true));
         }
     }
 }

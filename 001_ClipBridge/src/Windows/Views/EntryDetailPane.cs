@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ClipBridge.Windows.Logic;
 using ClipBridge.Windows.Services;
-using ClipBridge.Windows.ViewModels;
 using Microsoft.Win32;
 using Input = System.Windows.Input;
 using Media = System.Windows.Media;

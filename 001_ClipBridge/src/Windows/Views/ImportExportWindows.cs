@@ -198,7 +198,7 @@ namespace ClipBridge.Windows.Views
             {
                 master.Clear();
                 filePw.Clear();
-                filePwConfirm.Clear(wipeKeyFile: false);
+                filePwConfirm.Clear(keyFileToo: false);
             }
 
             go.Click += async (_, _) =>

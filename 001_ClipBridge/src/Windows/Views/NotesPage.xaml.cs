@@ -73,10 +73,10 @@ public partial class NotesPage : UserControl
         _session.TextReplaced += (title, body) => { Editor.SetText(title, body); RequestPreview(); };
         _session.Notice += ShowNotice;
         _session.Failed += message => { _lastFailure = message; _shell.ShowStatus(message); };
-        _session.ConflictCopyMade += _ => _ = _conflictReload.RunAsync();
+        _session.ConflictCopyMade += copy => _ = _conflictReload.RunAsync();
 
         shell.NotesChanged += OnNotesChanged;
-        shell.NotesSyncUpdated += _ => { if (_loaded) _ = _statusReload.RunAsync(); };
+        shell.NotesSyncUpdated += updated => { if (_loaded) _ = _statusReload.RunAsync(); };
         shell.NotesConflict += OnNotesConflict;
         shell.NotesAttachmentArrived += arrived => preview.AttachmentArrived(arrived.BlobId);
         // Shutdown uses the blocking flush because an awaited save could be abandoned as the
@@ -539,7 +539,7 @@ public partial class NotesPage : UserControl
         if (!model.IsOpen) return;
         await _session.FlushAsync();
 
-        var picked = NoteHistoryWindow.Pick(Window.GetWindow(this), _shell!, model.NoteId, editable: !model.ReadOnly);
+        var picked = NoteHistoryWindow.Pick(Window.GetWindow(this), _shell!, model.NoteId, canRestore: !model.ReadOnly);
         if (picked is null || !await _session.UseRevisionAsync(picked.Title, picked.Body)) return;
         // The notice is shown only when the session accepted the picked revision; a cancelled pick
         // or a refused replacement leaves no message.

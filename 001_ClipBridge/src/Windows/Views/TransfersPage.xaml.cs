@@ -45,7 +45,7 @@ public partial class TransfersPage : UserControl
     {
         var row = RowOf(sender);
         if (row is null) return;
-        Tell(await _shell!.AcceptTransferAsync(row.TransferId));
+        Tell(await _shell!.AcceptTransferAsync(row.TransferId, ""));
     }
 
     private async void Reject_Click(object sender, RoutedEventArgs e)

@@ -73,7 +73,7 @@ public partial class VaultLockPanel : UserControl
     {
         UnlockCreds.Clear();
         CreateCreds.Clear();
-        CreateConfirm.Clear(keepKeyFile: false);
+        CreateConfirm.Clear(keyFileToo: true);
         _tick.Stop();
         // Clearing the countdown here means switching panes drops any pending wait. ShowLocked
         // restarts it only when given a positive delay.
@@ -96,7 +96,7 @@ public partial class VaultLockPanel : UserControl
         var result = await _shell!.VaultCallAsync(api => api.Unlock(creds));
         // Unlock is the one deliberately-slow call, so a slow machine is reported even though
         // it succeeded.
-        UnlockCreds.Clear(keepKeyFile: false);
+        UnlockCreds.Clear(keyFileToo: true);
         SetBusy(false);
 
         if (result.Ok)
@@ -205,7 +205,7 @@ public partial class VaultLockPanel : UserControl
             return;
         }
         CreateCreds.Clear();
-        CreateConfirm.Clear(keepKeyFile: false);
+        CreateConfirm.Clear(keyFileToo: true);
         Succeeded?.Invoke(true);
     }
 }
