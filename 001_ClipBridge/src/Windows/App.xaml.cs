@@ -66,7 +66,12 @@ public partial class App : Application
             AppLog.Init();
             AppLog.Error("update apply", ex);
         }
-        Process.Start(new ProcessStartInfo(Path.Combine(args.Target, UpdateApplier.ExeName)) { UseShellExecute = false });
+        // Not started inside the staging folder, which the next start deletes.
+        Process.Start(new ProcessStartInfo(Path.Combine(args.Target, UpdateApplier.ExeName))
+        {
+            UseShellExecute = false,
+            WorkingDirectory = args.Target,
+        });
         Shutdown();
     }
 

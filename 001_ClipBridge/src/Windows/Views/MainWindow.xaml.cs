@@ -41,7 +41,7 @@ public partial class MainWindow : Window
         ShowPage(MainPage.Devices);
     }
 
-    internal void ShowPage(MainPage page) => PageList.SelectedIndex = (int)page;
+    public void ShowPage(MainPage page) => PageList.SelectedIndex = (int)page;
 
     private void PageList_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
