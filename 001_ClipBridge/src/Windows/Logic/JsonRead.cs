@@ -49,6 +49,9 @@ public static class JsonRead
         e.ValueKind == JsonValueKind.Object && e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.Object
             ? v : default;
 
+    public static bool Has(JsonElement e, string name) =>
+        e.ValueKind == JsonValueKind.Object && e.TryGetProperty(name, out _);
+
     /// <summary>Array members in order; only string elements survive StrArr.</summary>
     public static IReadOnlyList<JsonElement> Arr(JsonElement e, string name)
     {

@@ -12,27 +12,36 @@ public sealed record EntrySummary(
     string Id,
     string Uuid,
     string Title,
-    string User,
-    string Group,
+    string Username,
+    string GroupId,
     string CategoryPath,
-    long UpdatedAt,
-    bool Deleted,
+    long ModifiedAt,
+    bool InTrash,
     IReadOnlyList<string> Tags,
     IReadOnlyList<string> AutoTypeSeqs,
-    string Url)
+    string Url,
+    string Kind,
+    bool HasTotp,
+    long ExpiresAt)
 {
     public static EntrySummary FromJson(JsonElement e) => new(
         JsonRead.Str(e, "id"),
         JsonRead.Str(e, "uuid"),
         JsonRead.Str(e, "title"),
-        JsonRead.Str(e, "user"),
-        JsonRead.Str(e, "group"),
+        JsonRead.Str(e, "username"),
+        JsonRead.Str(e, "group_id"),
         JsonRead.Str(e, "category_path"),
-        JsonRead.Long(e, "updated_at"),
-        JsonRead.Bool(e, "deleted"),
-        JsonRead.StrArray(e, "tags"),
-        JsonRead.StrArray(e, "autotype_seqs"),
-        JsonRead.Str(e, "url"));
+        JsonRead.Long(e, "modified_at"),
+        JsonRead.Bool(e, "in_trash"),
+        JsonRead.StrArr(e, "tags"),
+        JsonRead.StrArr(e, "autotype_seqs"),
+        JsonRead.Str(e, "url"),
+        JsonRead.Str(e, "kind"),
+        JsonRead.Bool(e, "has_totp"),
+        JsonRead.Long(e, "expires_at"));
+
+    public static IReadOnlyList<EntrySummary> ListFromJson(JsonElement r) =>
+        JsonRead.Arr(r, "entries").Select(FromJson).ToList();
 }
 
 /// <summary>
@@ -70,7 +79,10 @@ public sealed record EntryDetail(
         PasswordStrength.FromJson(JsonRead.Obj(e, "password_strength")));
 }
 
-public sealed record GroupNode(uint Id, string Name, int Depth, uint Parent, int OwnCount);
+public sealed record GroupNode(string Id, string Name, int Depth, string Parent, int Entries)
+{
+    public override string ToString() => Name;
+}
 
 public sealed record GroupList(GroupNode? Selected, IReadOnlyList<GroupNode> Groups)
 {
@@ -79,10 +91,10 @@ public sealed record GroupList(GroupNode? Selected, IReadOnlyList<GroupNode> Gro
         // Ids, depths, parents and counts arrive as 64-bit numbers and are narrowed with unchecked
         // casts, so out-of-range values wrap instead of failing.
         var groups = JsonRead.Arr(e, "groups").Select(g => new GroupNode(
-                (uint)JsonRead.Long(g, "id"),
+                ((uint)JsonRead.Long(g, "id")).ToString(),
                 JsonRead.Str(g, "name"),
                 (int)JsonRead.Long(g, "depth"),
-                (uint)JsonRead.Long(g, "parent"),
+                ((uint)JsonRead.Long(g, "parent")).ToString(),
                 (int)JsonRead.Long(g, "own_count"))).ToList();
         GroupNode? selected = null;
         // The selected group is read only when the root is an object carrying that key; otherwise
@@ -91,10 +103,10 @@ public sealed record GroupList(GroupNode? Selected, IReadOnlyList<GroupNode> Gro
         {
             var s = JsonRead.Obj(e, "selected");
             selected = new GroupNode(
-                (uint)JsonRead.Long(s, "id"),
+                ((uint)JsonRead.Long(s, "id")).ToString(),
                 JsonRead.Str(s, "name"),
                 (int)JsonRead.Long(s, "depth"),
-                (uint)JsonRead.Long(s, "parent"),
+                ((uint)JsonRead.Long(s, "parent")).ToString(),
                 (int)JsonRead.Long(s, "own_count"));
         }
         return new GroupList(selected, groups);
@@ -127,10 +139,7 @@ public sealed record CategoryNode(string Path, string Name, int Depth, int Count
 }
 
 /// <summary>One field of an entry detail. Protected values stay masked until revealed.</summary>
-public sealed record EntryFieldInfo(string Name, string Value, bool IsProtected, bool HasValue);
+public sealed record EntryFieldInfo(string Name, string Value, bool Protected, bool HasValue);
 
 /// <summary>A single attachment name and stored (ciphertext) size in bytes.</summary>
 public sealed record AttachmentInfo(string Name, long Size);
-
-/// <summary>A reusable login-cipher group (credential bundle) in the current database.</summary>
-public sealed record GroupInfo(string Name, int WebsiteCount, int CredentialCount, IReadOnlyList<string> CredentialNames);
