@@ -9,7 +9,6 @@ public static partial class Strings
     public static string StrengthBits(int bits) => $"约 {bits} bit";
     public static string VaultAutolockInvalid(int min, int max) => $"自动锁定请填 {min}（永不），或 30 到 {max} 之间的整数秒数。";
     public static string VaultClipClearInvalid(int min, int max) => $"清除剪贴板请填 0（不清除），或 {min} 到 {max} 之间的整数秒数。";
-    public static string ErrVaultRateLimited(int seconds) => $"尝试次数太多，请 {seconds} 秒后再试。";
     public static string UnlockWait(int seconds) => $"请等待 {seconds} 秒";
     public static string KeyFileChosen(string name) => $"密钥文件：{name}";
     public static string EmptyTrashConfirm(int count) => $"永久删除回收站里的 {count} 个条目？这无法撤销（只有备份里还留有旧文件）。";
