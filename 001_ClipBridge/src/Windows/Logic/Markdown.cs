@@ -17,20 +17,6 @@ public enum BlockKind
     Unknown
 }
 
-/// <summary>Kind of a rendered markdown inline.</summary>
-public enum InlineKind
-{
-    Text,
-    Em,
-    Strong,
-    Del,
-    Code,
-    Link,
-    Image,
-    HardBreak,
-    SoftBreak
-}
-
 /// <summary>Alignment of a markdown table column.</summary>
 public enum ColumnAlign
 {

@@ -22,7 +22,7 @@ public static class NotePreviewStyle
 
     /// A run that ends a visual line without ending the paragraph.
     public static bool IsLineBreak(InlineKind kind) =>
-        kind is InlineKind.LineBreak or InlineKind.SoftBreak;
+        kind is InlineKind.HardBreak or InlineKind.SoftBreak;
 
     /// The glyph a disc of a given nesting depth is drawn with.
     public static string BulletGlyph(int depth) => (depth % 3) switch

@@ -553,7 +553,7 @@ public partial class NotesPage : UserControl
         var model = _session!.Model;
         // In pure editor mode no render is requested at all; OnViewModeChanged asks for one when a
         // preview becomes visible.
-        if (Editor.ViewMode == NotesViewMode.Editor || !model.IsOpen) return;
+        if (Editor.ViewMode == NotesViewMode.Source || !model.IsOpen) return;
         _livePreview.Request(model.Body, DateTimeOffset.UtcNow, immediately);
     }
 
@@ -583,7 +583,7 @@ public partial class NotesPage : UserControl
     private void OnViewModeChanged(NotesViewMode mode)
     {
         _shell!.SetNotesView(mode);
-        if (mode == NotesViewMode.Editor) return;
+        if (mode == NotesViewMode.Source) return;
         _livePreview.Reset();
         RequestPreview(immediately: true);
     }
