@@ -9,7 +9,6 @@ namespace ClipBridge.Windows.Logic;
 public sealed record RenderBlock
 {
     public BlockKind Kind { get; init; }
-    public string Id { get; init; } = "";
     public int Level { get; init; }
     public IReadOnlyList<RenderInline> Inline { get; init; } = [];
     public string Text { get; init; } = "";
@@ -44,7 +43,6 @@ public sealed record RenderBlock
             "html" => BlockKind.Html,
             _ => BlockKind.Unknown
         },
-        Id = JsonRead.Str(e, "id"),
         Level = (int)JsonRead.Long(e, "level"),
         Inline = RenderInline.ListFromJson(e, "inlines"),
         Text = JsonRead.Str(e, "text"),
