@@ -205,6 +205,25 @@ public class ShellLogicTests
     }
 
     [Fact]
+    public void Shell_prefs_round_trip_into_a_new_folder()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "cb-prefs-" + Guid.NewGuid().ToString("N"), "data");
+        try
+        {
+            Assert.True(ShellPrefs.Load(dir).Notifications);
+            var prefs = new ShellPrefs { FirstRunDone = true, Notifications = false, DownloadDir = @"D:\In", NotesView = NotesViewMode.Preview };
+            prefs.Save(dir);
+
+            var loaded = ShellPrefs.Load(dir);
+            Assert.Equal((true, false, @"D:\In", NotesViewMode.Preview),
+                (loaded.FirstRunDone, loaded.Notifications, loaded.DownloadDir, loaded.NotesView));
+            Assert.Equal(@"D:\In", ShellPrefs.ResolveDownloadDir(" ", loaded.DownloadDir, @"C:\Dl"));
+            Assert.Equal(@"C:\Dl", ShellPrefs.ResolveDownloadDir(null, null, @"C:\Dl"));
+        }
+        finally { Directory.Delete(Path.GetDirectoryName(dir)!, true); }
+    }
+
+    [Fact]
     public void Core_host_refuses_calls_before_start()
     {
         using var host = new CoreHost();
