@@ -744,6 +744,8 @@ internal sealed class ShellController : IDisposable
         // identifies them.
         var seqNow = ClipboardAccess.SequenceNumber();
         if (seqNow != 0 && seqNow == _ownWriteSeq) return;
+        // The user copied something else: the automatic write is no longer theirs to undo.
+        if (_undoText != null) UiPost(ForgetUndo);
 
         var read = _clip.ReadText();
         if (read.Status == ClipReadStatus.Busy)

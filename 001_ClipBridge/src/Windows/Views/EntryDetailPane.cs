@@ -477,7 +477,7 @@ internal sealed class EntryDetailPane : UserControl
         long size;
         try { size = new FileInfo(path).Length; }
         catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
-        { Fail("无法读取这个密钥文件。"); return; }
+        { Fail("无法读取这个文件。"); return; }
         // 5242880 bytes is 5 × 1024 × 1024, matching the 5 MiB stated in the message. Size is
         // checked before the vault is asked to read the file.
         if (size > 5242880L) { Fail("附件太大（单个文件上限 5 MiB）。"); return; }

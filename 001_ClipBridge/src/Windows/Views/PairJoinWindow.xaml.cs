@@ -96,7 +96,7 @@ public partial class PairJoinWindow : Window
         }
         catch (System.Runtime.InteropServices.COMException)
         {
-            StatusText.Text = "无法写入剪贴板（可能被其他程序占用），请稍后重试。";
+            StatusText.Text = "无法读取剪贴板（可能被其他程序占用），请稍后重试。";
         }
     }
 

@@ -37,6 +37,11 @@ public partial class VaultLockPanel : UserControl
         CreateCreds.Submit += () => CreateConfirm.FocusPassword();
         // Every keystroke restarts the debounce, so strength is checked only once typing pauses.
         CreateCreds.PasswordChanged += () => { _strengthTimer.Stop(); _strengthTimer.Start(); };
+
+        KdfBox.DisplayMemberPath = "Value";
+        KdfBox.SelectedValuePath = "Key";
+        KdfBox.ItemsSource = CreateVaultForm.KdfChoices.Select(k => new KeyValuePair<string, string>(k, CreateVaultForm.KdfLabel(k)));
+        KdfBox.SelectedValue = "standard";
     }
 
     internal void Attach(ShellController shell) => _shell = shell;

@@ -55,12 +55,14 @@ public partial class VaultPage : UserControl
         if (!s.CoreRunning)
         {
             LoadingText.Text = "核心还没有启动。";
+            SetScreen(VaultScreen.Loading);
             return;
         }
         var r = await s.VaultCallAsync(a => a.Status());
         if (!r.Ok)
         {
             LoadingText.Text = r.Error ?? "密码库操作失败。";
+            SetScreen(VaultScreen.Loading);
             return;
         }
         var st = r.Value;
