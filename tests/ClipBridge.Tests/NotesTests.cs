@@ -256,6 +256,8 @@ public class NotesTests
         var line = NotesSyncText.Line(new NotesApi(core).SyncStatus(), Now);
         Assert.Equal(string.Join("  ·  ", Strings.NotesSyncDone("Laptop", "刚刚") + Strings.NotesSyncBehindSuffix(2),
             Strings.NotesSyncPeerOld("p2"), Strings.NotesSyncPending(3)), line);
+        Assert.Equal(("5 分钟前", "2 天前", ""), (NotesTime.Relative(Now.ToUnixTimeSeconds() - 300, Now),
+            NotesTime.Relative(Now.ToUnixTimeSeconds() - 2 * 86400, Now), NotesTime.Relative(0, Now)));
         Assert.Equal(Strings.NoteDeletedElsewhere("（无标题）"),
             NotesSyncText.ConflictNotice(new NotesSyncConflictEvent { NoteId = "n", Reason = "deleted_elsewhere" }, ""));
     }

@@ -69,5 +69,15 @@ public static class NotesTime
     public static string Stamp(long unix) => unix <= 0 ? "" :
         DateTimeOffset.FromUnixTimeSeconds(unix).ToLocalTime().ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
 
-    public static string Relative(long unix, DateTimeOffset now) => Formatting.LastSeen(unix, now);
+    /// How long ago, for the list and the sync line; a week or more shows the date instead.
+    public static string Relative(long unix, DateTimeOffset now)
+    {
+        if (unix <= 0) return "";
+        var age = now.ToUnixTimeSeconds() - unix;
+        return age < 60 ? "刚刚"
+            : age < 3600 ? $"{age / 60} 分钟前"
+            : age < 86400 ? $"{age / 3600} 小时前"
+            : age < 7 * 86400 ? $"{age / 86400} 天前"
+            : Stamp(unix);
+    }
 }

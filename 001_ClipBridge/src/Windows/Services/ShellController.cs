@@ -1002,7 +1002,7 @@ internal sealed class ShellController : IDisposable
         }
         _tray.SetPaused(until.LocalDateTime);
         _pauseTimer = new DispatcherTimer(delay + TimeSpan.FromSeconds(1), DispatcherPriority.Background,
-            (_, _) => ApplyPauseUi(), _ui);
+            (_, _) => { ApplyPauseUi(); StateChanged?.Invoke(); }, _ui);
     }
 
     public async Task<string?> SetPeerModeAsync(PeerItem peer, string mode)

@@ -75,7 +75,7 @@ public partial class NoteEditorPane : UserControl
         // anything else runs, or the user's next keystrokes would be swallowed.
         _suppress = true;
         TitleBox.Text = note.Title;
-        SourceBox.Text = note.Body;
+        SourceBox.Text = ClipText.ToClipboard(note.Body);
         _suppress = false;
 
         _readOnly = note.Deleted;
@@ -122,7 +122,7 @@ public partial class NoteEditorPane : UserControl
         }
         if (ClipText.ToCore(SourceBox.Text) != body)
         {
-            SourceBox.Text = body;
+            SourceBox.Text = ClipText.ToClipboard(body);
             SourceBox.CaretIndex = Math.Min(sourceCaret, SourceBox.Text.Length);
         }
         _suppress = false;
