@@ -1,3 +1,5 @@
+using ClipBridge.Windows.Logic;
+
 namespace ClipBridge;
 
 internal static class PreviewNames
@@ -5,7 +7,7 @@ internal static class PreviewNames
     /// <summary>The last segment of a portable path, made usable as a Windows file name.</summary>
     public static string SafeFileName(string portablePath)
     {
-        var name = portablePath[(portablePath.LastIndexOfAny(['/', '\\']) + 1)..];
+        var name = FileDisplay.FileNameOf(portablePath);
         foreach (var c in Path.GetInvalidFileNameChars()) name = name.Replace(c, '_');
         // Windows drops trailing dots and spaces, which would also turn ".." into nothing.
         return name.Trim().TrimEnd('.') is { Length: > 0 } safe ? safe : "file";

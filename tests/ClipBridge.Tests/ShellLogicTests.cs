@@ -201,7 +201,7 @@ public class ShellLogicTests
         Assert.True(ReceivedImages.ShouldHold("a.png", 1000, "/dl/", "/dl"));
         Assert.False(ReceivedImages.ShouldHold("a.png", 1000, "/mine", "/dl"));
         Assert.False(ReceivedImages.ShouldHold("a.zip", 1000, "", "/dl"));
-        Assert.Equal("a (3).png", ReceivedImages.UniqueName("a.png", n => n is "a.png" or "a (2).png"));
+        Assert.Equal("a (2).png", ReceivedImages.UniqueName("a.png", n => n is "a.png" or "a (1).png"));
     }
 
     [Fact]

@@ -53,7 +53,7 @@ public class VaultTests
     public void Edited_entry_loads_reveals_validates_and_saves()
     {
         var core = new RecordingCore().Reply("vault.get", """
-            {"id":"e1","title":"Mail","username":"ann","group_id":"g1","has_totp":true,"tags":["a","b"],
+            {"id":"e1","title":"Mail","user":"ann","group":"g1","has_totp":true,"tags":["a","b"],
              "has_password":true,"fields":[{"name":"PIN","protected":true,"has_value":true},
              {"name":"Empty","protected":true},{"name":"Note","value":"plain"}]}
             """).Reply("vault.reveal", """{"value":"pw"}""").Reply("vault.reveal", """{"value":"JBSWY3DP"}""")
@@ -104,8 +104,8 @@ public class VaultTests
              {"id":"a","parent_id":"r","name":"A","entries":1},{"id":"t","parent_id":"r","name":"Trash","is_trash":true}]}
             """).RootElement);
         var core = new RecordingCore().Reply("vault.list", $$"""
-            {"entries":[{"id":"1","title":"zeta","group_id":"b","expires_at":{{T + 86400}}},{"id":"2","title":"Alpha","group_id":"r"},
-             {"id":"3","title":"beta","group_id":"a","username":"bo","kind":"apikey","expires_at":{{T - 1}}}]}
+            {"entries":[{"id":"1","title":"zeta","group":"b","expires_at":{{T + 86400}}},{"id":"2","title":"Alpha","group":"r"},
+             {"id":"3","title":"beta","group":"a","user":"bo","kind":"apikey","expires_at":{{T - 1}}}]}
             """);
         var entries = new VaultApi(core).List(QuickFilters.ToQuery(QuickFilter.Trash, "x"));
 

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Text.Json;
 
 namespace ClipBridge.Windows.Logic;
@@ -66,8 +65,7 @@ public sealed record TocEntry(string BlockId, int Level, string Text);
 /// Note times are unix seconds.
 public static class NotesTime
 {
-    public static string Stamp(long unix) => unix <= 0 ? "" :
-        DateTimeOffset.FromUnixTimeSeconds(unix).ToLocalTime().ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
+    public static string Stamp(long unix) => StampText.Local(unix);
 
     /// How long ago, for the list and the sync line; a week or more shows the date instead.
     public static string Relative(long unix, DateTimeOffset now)

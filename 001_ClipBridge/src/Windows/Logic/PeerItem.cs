@@ -8,7 +8,7 @@ namespace ClipBridge.Windows.Logic;
 /// </summary>
 public sealed class PeerItem
 {
-    public const int MaxNameLength = 64;
+    private const int MaxNameLength = 64;
 
     public string DeviceId { get; init; } = "";
     public string DisplayName { get; init; } = "";

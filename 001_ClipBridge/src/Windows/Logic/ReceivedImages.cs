@@ -22,18 +22,8 @@ public static class ReceivedImages
     public static string HoldDirFor(string holdRoot, string transferId) =>
         Path.Combine(holdRoot, new string(transferId.Select(c => char.IsAsciiLetterOrDigit(c) || c is '-' or '_' ? c : '_').ToArray()));
 
-    /// <summary>The name itself when free, else "name (2).ext", "name (3).ext", ...</summary>
-    public static string UniqueName(string fileName, Func<string, bool> exists)
-    {
-        if (!exists(fileName)) return fileName;
-        var stem = Path.GetFileNameWithoutExtension(fileName);
-        var ext = Path.GetExtension(fileName);
-        for (var n = 2; ; n++)
-        {
-            var candidate = $"{stem} ({n}){ext}";
-            if (!exists(candidate)) return candidate;
-        }
-    }
+    /// <summary>The name itself when free, else "name (1).ext", "name (2).ext", ...</summary>
+    public static string UniqueName(string fileName, Func<string, bool> exists) => FreeName.Next(fileName, exists);
 
     private static bool SamePath(string a, string b) =>
         string.Equals(Path.TrimEndingDirectorySeparator(a.Trim()), Path.TrimEndingDirectorySeparator(b.Trim()),
