@@ -108,6 +108,43 @@ public class NotesTests
         await session.RemoteChangedAsync("n", "r3");
         Assert.Equal(("mine", "r2"), (session.Model.Body, session.Model.RevId));
         Assert.Single(notices);
+
+        // The echo of our own save, arriving before its reply while typing goes on, is no remote change.
+        using var reply = new ManualResetEventSlim();
+        core.Reply("notes.update", """{"note_id":"n","rev_id":"r4"}""", reply.WaitHandle)
+            .Reply("notes.get", """{"note_id":"n","rev_id":"r4","title":"T","body":"mine"}""");
+        var saving = session.FlushAsync();
+        session.OnEdited("T", "mine, more");
+        var echo = session.RemoteChangedAsync("n", "r4");
+        reply.Set();
+        await Task.WhenAll(saving, echo);
+        Assert.Single(notices);
+    }
+
+    [Fact]
+    public void OnExitEachTextGoesOutOnceOnTheNewestBase()
+    {
+        var (core, session) = Editor();
+        core.Reply("notes.update", """{"note_id":"n","rev_id":"r2"}""").Reply("notes.update", """{"note_id":"n","rev_id":"r3"}""");
+        var ui = SynchronizationContext.Current;
+        SynchronizationContext.SetSynchronizationContext(new BlockedUiThread());
+        try
+        {
+            session.OnEdited("T", "a");
+            _ = session.FlushAsync();
+            session.FlushBlocking();
+            session.OnEdited("T", "ab");
+            session.FlushBlocking();
+        }
+        finally { SynchronizationContext.SetSynchronizationContext(ui); }
+        Assert.Equal([("r1", "a"), ("r2", "ab")], core.Calls.Where(c => c.Method == "notes.update")
+            .Select(c => (c.Params.GetProperty("base_rev_id").GetString(), c.Params.GetProperty("body").GetString())));
+    }
+
+    /// A UI thread that exit keeps busy: nothing posted to it runs.
+    private sealed class BlockedUiThread : SynchronizationContext
+    {
+        public override void Post(SendOrPostCallback d, object? state) { }
     }
 
     [Fact]

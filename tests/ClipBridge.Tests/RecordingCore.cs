@@ -6,6 +6,7 @@ namespace ClipBridge.Tests;
 /// <summary>
 /// Stands for the native core in tests: records each call with its parameters as JSON, and answers
 /// with the reply queued for that method ("{}" when none), or throws the CoreException queued for it.
+/// A reply given a handle waits for it, as a slow core would.
 /// </summary>
 public sealed class RecordingCore : ICoreCaller
 {
@@ -13,9 +14,13 @@ public sealed class RecordingCore : ICoreCaller
 
     public List<(string Method, JsonElement Params)> Calls { get; } = new();
 
-    public RecordingCore Reply(string method, string json)
+    public RecordingCore Reply(string method, string json, WaitHandle? after = null)
     {
-        Queue(method).Enqueue(() => JsonDocument.Parse(json).RootElement.Clone());
+        Queue(method).Enqueue(() =>
+        {
+            after?.WaitOne();
+            return JsonDocument.Parse(json).RootElement.Clone();
+        });
         return this;
     }
 

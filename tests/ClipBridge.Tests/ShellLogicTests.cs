@@ -66,6 +66,8 @@ public class ShellLogicTests
         Assert.IsType<UnknownCoreEvent>(ev);
         Assert.Equal("future.thing x", ev.LogLine);
         Assert.Equal("vault.locked", CoreEventParser.Parse(Json("""{"type":"vault.locked","reason":"idle"}""")).LogLine);
+        var update = Assert.IsType<UpdateEvent>(CoreEventParser.Parse(Json("""{"type":"update.failed","latest_name":"1.1"}""")));
+        Assert.Equal(("update.failed", "1.1"), (update.Type, update.VersionName));
     }
 
     [Fact]
@@ -104,14 +106,16 @@ public class ShellLogicTests
         var tracker = new TransferTracker();
         CoreEvent Parse(string json) => CoreEventParser.Parse(Json(json));
 
-        Assert.True(tracker.Apply(Parse("""{"type":"file.offered","transfer_id":"t1","from":"d1","from_name":"Phone","name":"a.zip","size":100}""")));
+        Assert.True(tracker.Apply(Parse("""{"type":"file.offered","transfer_id":"t1","peer_id":"d1","peer_name":"Phone","name":"a.zip","size":100}""")));
         Assert.True(tracker.Apply(Parse("""{"type":"file.progress","transfer_id":"t1","offset":50,"size":100,"rate_bps":10}""")));
         var row = Assert.Single(tracker.Rows);
-        Assert.Equal(("transferring", 0.5), (row.State, row.Progress));
+        Assert.Equal(("transferring", 0.5, "Phone"), (row.State, row.Progress, row.PeerName));
 
         Assert.True(tracker.Apply(Parse("""{"type":"file.done","transfer_id":"t1","direction":"in","name":"a.zip","size":100,"path":"C:\\in\\a.zip"}""")));
         Assert.Equal(("done", "C:\\in\\a.zip"), (row.State, row.Path));
-        Assert.False(tracker.Apply(Parse("""{"type":"file.failed","transfer_id":"unknown","code":"IO"}""")));
+        Assert.False(tracker.Apply(Parse("""{"type":"file.failed","transfer_id":"unknown","error":"IO"}""")));
+        Assert.True(tracker.Apply(Parse("""{"type":"file.failed","transfer_id":"t1","error":"IO"}""")));
+        Assert.Equal(("failed", "IO"), (row.State, row.ErrorCode));
     }
 
     [Fact]
@@ -135,14 +139,25 @@ public class ShellLogicTests
     {
         var downloading = UpdateInfo.FromJson(Json(
             """{"enabled":true,"current_code":3,"current_name":"1.0","state":"downloading","latest_name":"1.1","downloaded_bytes":25,"total_bytes":100}"""));
-        var ready = UpdateInfo.FromJson(Json("""{"enabled":true,"current_code":3,"state":"ready","latest_name":"1.1","ready_path":"C:\\u.zip"}"""));
+        var ready = UpdateInfo.FromJson(Json("""{"enabled":true,"auto_check":true,"current_code":3,"state":"ready","latest_name":"1.1","ready_path":"C:\\u.zip"}"""));
 
         Assert.Equal(UpdateInfo.Action.None, downloading.ButtonAction);
         Assert.Contains("1.1", UpdateView.Text(downloading));
-        Assert.Equal(UpdateInfo.Action.Install, ready.ButtonAction);
+        Assert.Equal((UpdateInfo.Action.Install, true), (ready.ButtonAction, ready.AutoCheck));
         Assert.Equal("重启并更新", UpdateView.ButtonText(ready));
         Assert.Equal("开发版本：自动更新已关闭", UpdateView.Text(UpdateInfo.FromJson(default)));
         Assert.Equal(UpdateInfo.Action.None, UpdateInfo.FromJson(default).ButtonAction);
+    }
+
+    [Fact]
+    public void Diagnostics_report_gives_the_reason_listening_failed()
+    {
+        var core = new RecordingCore().Reply("diagnostics.get", """{"listen_error":"端口 47821 被占用","peers":2}""");
+
+        var text = DiagnosticsText.Build(new CoreApi(core).Diagnostics(), "1.0", Now, ["LISTEN_FAILED"]);
+
+        Assert.Contains("监听失败：端口 47821 被占用", text);
+        Assert.DoesNotContain("监听失败", DiagnosticsText.Build(Json("""{"peers":2}"""), "1.0", Now, []));
     }
 
     [Fact]

@@ -109,7 +109,7 @@ public class VaultTests
             """);
         var entries = new VaultApi(core).List(QuickFilters.ToQuery(QuickFilter.Trash, "x"));
 
-        Assert.Equal(["Root", "A", "B"], GroupTree.Flatten(groups).Select(n => n.Name));
+        Assert.Equal(["Root", "　　A", "　　　　B"], GroupTree.Flatten(groups).Select(n => n.Name));
         Assert.Equal("　　　　B", GroupTree.Choices(groups)[2].ToString());
         var inA = QuickFilters.Apply(entries, QuickFilter.All, GroupTree.WithDescendants(groups, "a"), "", Now);
         Assert.Equal(["3", "1"], inA.Select(e => e.Id));

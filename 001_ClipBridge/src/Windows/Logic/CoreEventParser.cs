@@ -42,7 +42,7 @@ public static class CoreEventParser
             },
             "file.offered" => new FileOfferedEvent
             {
-                TransferId = S("transfer_id"), From = S("from"), FromName = S("from_name"), Name = S("name"), Size = L("size"),
+                TransferId = S("transfer_id"), From = S("peer_id"), FromName = S("peer_name"), Name = S("name"), Size = L("size"),
             },
             "file.state" => new FileStateEvent { TransferId = S("transfer_id"), State = S("state") },
             "file.progress" => new FileProgressEvent
@@ -53,9 +53,9 @@ public static class CoreEventParser
             {
                 TransferId = S("transfer_id"), Direction = S("direction"), Name = S("name"), Size = L("size"), Path = S("path"),
             },
-            "file.failed" => new FileFailedEvent { TransferId = S("transfer_id"), Code = S("code") },
-            "update.progress" or "update.available" or "update.ready" =>
-                new UpdateEvent { VersionName = S("version_name"), Mandatory = JsonRead.Bool(e, "mandatory") },
+            "file.failed" => new FileFailedEvent { TransferId = S("transfer_id"), Code = S("error") },
+            _ when type.StartsWith("update.", StringComparison.Ordinal) =>
+                new UpdateEvent { VersionName = S("latest_name"), Mandatory = JsonRead.Bool(e, "mandatory") },
             "vault.locked" => new VaultLockedEvent { Reason = S("reason") },
             "vault.changed" => new VaultChangedEvent(),
             "notes.changed" => new NotesChangedEvent { NoteId = S("note_id"), RevId = S("rev_id") },
@@ -110,7 +110,7 @@ public sealed record FileFailedEvent : CoreEvent
     public string Code { get; init; } = "";
 }
 
-/// <summary>update.progress, update.available or update.ready (told apart by Type).</summary>
+/// <summary>Any update.* event: update.progress, update.available, update.ready or another (told apart by Type).</summary>
 public sealed record UpdateEvent : CoreEvent
 {
     public string VersionName { get; init; } = "";

@@ -3,7 +3,7 @@ using System.Text.Json;
 
 namespace ClipBridge.Windows.Logic;
 
-/// <summary>The diagnostics page's report: a header, the active warnings, then what diagnostics.get returned, one value a line.</summary>
+/// <summary>The diagnostics page's report: a header, the active warnings, why listening failed, then what diagnostics.get returned, one value a line.</summary>
 public static class DiagnosticsText
 {
     public static string Build(JsonElement result, string version, DateTimeOffset now, IReadOnlyList<string> warnings)
@@ -12,6 +12,8 @@ public static class DiagnosticsText
         sb.AppendLine($"ClipBridge {version}");
         sb.AppendLine($"时间：{now:yyyy-MM-dd HH:mm:ss zzz}");
         sb.AppendLine(warnings.Count == 0 ? "警告：无" : "警告：" + string.Join("、", warnings));
+        // The line the listen-failure banner points the user at.
+        if (JsonRead.Str(result, "listen_error") is { Length: > 0 } listenError) sb.AppendLine("监听失败：" + listenError);
         sb.AppendLine();
         Append(sb, result, "");
         return sb.ToString().TrimEnd();

@@ -48,6 +48,8 @@ public sealed class NoteEditorSession(INotesGateway gateway, Func<DateTimeOffset
     private readonly Func<DateTimeOffset> _now = clock ?? (() => DateTimeOffset.UtcNow);
     private DateTimeOffset _editedAt;
     private Task<bool>? _saving;
+    /// The core call of the last save and the text it took.
+    private (NoteEditorModel Model, Task<NoteSaved> Call, string Title, string Body)? _sent;
 
     public NoteEditorModel Model { get; private set; } = new();
 
@@ -90,11 +92,22 @@ public sealed class NoteEditorSession(INotesGateway gateway, Func<DateTimeOffset
         return !Model.IsOpen || !Model.Dirty || await SaveAsync();
     }
 
-    /// On exit there is no UI thread left to come back to; the caller logs a failure.
+    /// On exit there is no UI thread left to come back to, so a save in flight never records its
+    /// revision: its reply is the base here, and the text it took is not sent again. The caller logs a failure.
     public void FlushBlocking()
     {
         var m = Model;
-        if (m.IsOpen && m.Dirty) gateway.Run(api => api.Update(m.NoteId, m.RevId, m.Title, m.Body));
+        var baseRevId = m.RevId;
+        if (_saving is { IsCompleted: false } && _sent is (var model, var call, var title, var body) && model == m)
+        {
+            try
+            {
+                baseRevId = call.GetAwaiter().GetResult().RevId;
+                if (m.Title == title && m.Body == body) return;
+            }
+            catch (CoreException) { }   // refused: it took nothing, so the text goes out on the old base
+        }
+        if (m.IsOpen && m.Dirty) gateway.Run(api => api.Update(m.NoteId, baseRevId, m.Title, m.Body));
     }
 
     public async Task<bool> RestoreNoteAsync()
@@ -128,6 +141,8 @@ public sealed class NoteEditorSession(INotesGateway gateway, Func<DateTimeOffset
 
     public async Task RemoteChangedAsync(string noteId, string revId)
     {
+        // The echo of our own save can come before its reply, which sets the revision to compare with.
+        while (_saving is { IsCompleted: false } running) await running;
         var m = Model;
         if (m.OnRemoteChange(noteId, revId) == RemoteAction.None) return;
         var note = await gateway.RunAsync(api => api.Get(noteId));
@@ -153,7 +168,9 @@ public sealed class NoteEditorSession(INotesGateway gateway, Func<DateTimeOffset
         StateChanged?.Invoke();
         try
         {
-            var saved = await gateway.RunAsync(api => api.Update(m.NoteId, m.RevId, title, body));
+            var call = gateway.RunAsync(api => api.Update(m.NoteId, m.RevId, title, body));
+            _sent = (m, call, title, body);
+            var saved = await call;
             m.RevId = saved.RevId;
             // Typing during the save leaves the newer text for the next one.
             m.Dirty = m.Title != title || m.Body != body;

@@ -8,6 +8,7 @@ namespace ClipBridge.Windows.Logic;
 /// </summary>
 public sealed record UpdateInfo(
     bool Enabled,
+    bool AutoCheck,
     long CurrentCode,
     string CurrentName,
     string State,
@@ -39,6 +40,7 @@ public sealed record UpdateInfo(
         var readyPath = JsonRead.Str(e, "ready_path");
         return new UpdateInfo(
             JsonRead.Bool(e, "enabled"),
+            JsonRead.Bool(e, "auto_check"),
             JsonRead.Long(e, "current_code"),
             JsonRead.Str(e, "current_name"),
             JsonRead.Str(e, "state"),

@@ -52,8 +52,8 @@ public static class QuickFilters
 /// <summary>The group list as a tree laid out flat: each group right after its parent.</summary>
 public static class GroupTree
 {
-    /// <summary>The trash group is left out: it has its own quick filter.</summary>
-    public static IReadOnlyList<GroupNode> Flatten(IReadOnlyList<GroupInfo> groups, string indent = "")
+    /// <summary>Names are indented by depth. The trash group is left out: it has its own quick filter.</summary>
+    public static IReadOnlyList<GroupNode> Flatten(IReadOnlyList<GroupInfo> groups, string indent = "　　")
     {
         var ids = groups.Select(g => g.Id).ToHashSet();
         var list = new List<GroupNode>();

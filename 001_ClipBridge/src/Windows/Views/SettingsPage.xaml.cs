@@ -56,6 +56,7 @@ public partial class SettingsPage : UserControl
         UpdateText.Text = UpdateView.Text(u);
         UpdateButton.Content = UpdateView.ButtonText(u);
         UpdateButton.Visibility = u.ButtonAction == UpdateInfo.Action.None ? Visibility.Collapsed : Visibility.Visible;
+        AutoUpdateBox.IsChecked = u.AutoCheck;
     }
 
     private void Tell(string? message)
