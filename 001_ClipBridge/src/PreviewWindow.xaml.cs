@@ -656,7 +656,7 @@ public sealed partial class PreviewWindow : Window
         if (Obsolete()) return;
         if (kind == PreviewFileKind.Folder)
         {
-            detail.Content = Message(local != null ? file.Name + " is a folder." : file.Name + " is an empty folder.", local);
+            detail.Content = Message(local != null ? file.Name + " is an empty folder." : file.Name + " is a folder.", local);
             return;
         }
         // A negative index means the engine holds no bytes for the file, and with no local copy
@@ -961,6 +961,8 @@ public sealed partial class PreviewWindow : Window
                     timer.Stop();
                     foreach (var pending in releaseRetry.ToArray())
                         if (store.Release(pending)) releaseRetry.Remove(pending);
+                    // Its own session still refused: tried again after another interval.
+                    if (releaseRetry.Contains(ending)) timer.Start();
                 };
                 timer.Start();
             }

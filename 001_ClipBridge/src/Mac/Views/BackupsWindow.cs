@@ -85,7 +85,7 @@ internal static class BackupsWindow
             if (Selected() is not { } row) { Status("", false); return; }
             var creds = await AskCredsDialog.AskAsync(w, shell, "验证备份",
                 "验证需要这份备份拍摄时用的主密码。没改过主密码的话就是现在的主密码；改过的话请填旧的。",
-                "主密码");
+                "主密码", allowEmpty: false);
             if (creds is null) return;
             Status("", true);
             var result = await shell.VaultCallAsync<BackupCheck>(api => api.BackupVerify(row.Name, creds));

@@ -33,8 +33,8 @@ internal static class RestorePreviewWindow
         var checks = new List<CheckBox>();
         foreach (var g in selection.Groups())
         {
-            sp.Children.Add(Text($"{g.Title} ({g.Items.Count})", fontSize: 14, bold: true, top: 10, bottom: 0));
-            sp.Children.Add(Text(g.Hint, VaultUi.MutedBrush, fontSize: 12, bottom: 2));
+            sp.Children.Add(Text($"{g.Title} ({g.Items.Count})", size: 14, bold: true, top: 10, bottom: 0));
+            sp.Children.Add(Text(g.Hint, VaultUi.MutedBrush, size: 12, bottom: 2));
             foreach (var item in g.Items)
             {
                 var label = (item.Title.Length > 0 ? item.Title : "（无标题）")
@@ -62,9 +62,9 @@ internal static class RestorePreviewWindow
         }
 
         // 恢复方式
-        sp.Children.Add(Text("恢复方式", fontSize: 14, bold: true, top: 14, bottom: 4));
+        sp.Children.Add(Text("恢复方式", size: 14, bold: true, top: 14, bottom: 4));
         var radios = new Dictionary<RestoreMode, RadioButton>();
-        var hint = Text("", VaultUi.MutedBrush, fontSize: 12, top: 2, bottom: 0);
+        var hint = Text("", VaultUi.MutedBrush, size: 12, top: 2, bottom: 0);
         foreach (var m in Enum.GetValues<RestoreMode>())
         {
             var r = new RadioButton
@@ -91,11 +91,11 @@ internal static class RestorePreviewWindow
         sp.Children.Add(Text(
             "恢复之前程序会先给当前库拍一张快照，所以恢复本身也可以撤销（在列表里选"
             + "“恢复前”的那一张再恢复一次）。",
-            VaultUi.NoteBrush, fontSize: 12, top: 12, bottom: 0));
+            VaultUi.NoteBrush, size: 12, top: 12, bottom: 0));
         var error = Text("", VaultUi.ErrorBrush, top: 8, bottom: 0);
         sp.Children.Add(error);
-        var restore = Btn("恢复", width: 90);
-        var cancel = Btn("取消", width: 90);
+        var restore = Btn("恢复", minWidth: 90);
+        var cancel = Btn("取消", minWidth: 90);
         sp.Children.Add(ButtonRow(cancel, restore));
 
         var w = Create(shell, "恢复预览", 560, sp, 640, true);

@@ -34,6 +34,7 @@ internal sealed class ShellController : IDisposable
     // Set only by the automatic write, cleared when the user copies
     // something else afterwards. Lets that one action be undone.
     private string? _undoText;
+    private uint _undoSeq;
     private static readonly TimeSpan UndoWindow = TimeSpan.FromMinutes(2);
     private DispatcherTimer? _undoTimer;
     private DispatcherTimer? _pauseTimer;
@@ -915,6 +916,7 @@ internal sealed class ShellController : IDisposable
     private void RememberUndo(string previous)
     {
         _undoText = previous;
+        _undoSeq = _ownWriteSeq;
         _tray.SetUndoAvailable(true);
         _undoTimer?.Stop();
         _undoTimer = new DispatcherTimer(UndoWindow, DispatcherPriority.Background, (_, _) => ForgetUndo(), _ui);
@@ -935,17 +937,21 @@ internal sealed class ShellController : IDisposable
     public Task UndoLastAutoApplyAsync()
     {
         var previous = _undoText;
+        var seq = _undoSeq;
         if (previous == null) return Task.CompletedTask;
         ForgetUndo();
 
         var tcs = new TaskCompletionSource();
         _clipQueue.Post(() =>
         {
-            bool ok = false;
+            bool ok = false, newer = false;
             try
             {
                 _ui.Invoke(() =>
                 {
+                    // A copy made since the automatic write, even one still queued behind this
+                    // undo, is newer than the text undo would restore.
+                    if (ClipboardAccess.SequenceNumber() != seq) { newer = true; return; }
                     if (_clip.WriteText(_monitor.Handle, previous, false))
                     {
                         _ownWriteSeq = ClipboardAccess.SequenceNumber();
@@ -957,7 +963,7 @@ internal sealed class ShellController : IDisposable
             {
                 // Not restored; the user is told so below.
             }
-            UiPost(() => Balloon("ClipBridge",
+            UiPost(() => Balloon("ClipBridge", newer ? "剪贴板已有更新的内容，未恢复。" :
                 ok ? "已恢复到自动写入之前的内容" : "无法写入剪贴板（可能被其他程序占用），请稍后重试。"));
             tcs.TrySetResult();
         });

@@ -219,7 +219,10 @@ public static class UpdateApplier
             foreach (var (dest, backup) in swapped)
             {
                 TryDelete(dest);
-                try { File.Move(backup, dest, overwrite: true); } catch (IOException) { }
+                // Retried like the copy; one that still fails leaves the rest to be restored and
+                // the copy's own error to be thrown.
+                try { Retry(() => File.Move(backup, dest, overwrite: true)); }
+                catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { }
             }
             throw;
         }

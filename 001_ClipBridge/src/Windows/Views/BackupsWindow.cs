@@ -200,6 +200,7 @@ internal static class RestorePreviewWindow
         Refresh();
 
         var done = false;
+        var closed = false;
         restore.Click += async (_, _) =>
         {
             var m = CurrentMode();
@@ -216,10 +217,13 @@ internal static class RestorePreviewWindow
             done = true;
             shell.ShowStatus("恢复完成：" + StatsText.Describe(stats));
             VaultUi.Info(w!, "恢复完成\n" + StatsText.Describe(stats), "ClipBridge");
-            w!.DialogResult = true;
+            // Cancel may have closed the dialog while the restore ran; a closed window takes no
+            // DialogResult.
+            if (!closed) w!.DialogResult = true;
         };
 
         w = DialogKit.Create(shell, owner, "恢复预览", 560, body, 640, true);
+        w.Closed += (_, _) => closed = true;
         w.ShowDialog();
         return done;
     }

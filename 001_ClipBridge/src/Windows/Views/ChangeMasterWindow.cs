@@ -75,7 +75,7 @@ internal static class ChangeMasterWindow
         // for 250 ms.
         next.PasswordChanged += () => { timer.Stop(); timer.Start(); };
 
-        bool busy = false;
+        bool busy = false, closed = false;
         ok.Click += async (_, _) =>
         {
             // Blocks a second submit while a change is in flight. Enter counts too, because ok is
@@ -108,13 +108,15 @@ internal static class ChangeMasterWindow
             if (!result.Ok) { error.Text = result.Error ?? "密码库操作失败。"; return; }
             shell.ShowStatus("主密码已更改");
             VaultUi.Info(dlg, "主密码已更改", "ClipBridge");
-            dlg.DialogResult = true;
+            // Cancel or Escape may have closed the dialog while the call ran; the password changed
+            // all the same, and a closed window takes no DialogResult.
+            if (!closed) dlg.DialogResult = true;
         };
 
         dlg.Loaded += (_, _) => current.FocusPassword();
         // However the dialog closes, this stops any pending meter check and wipes all three
         // fields.
-        dlg.Closed += (_, _) => { timer.Stop(); current.Clear(); next.Clear(); confirm.Clear(keyFileToo: true); };
+        dlg.Closed += (_, _) => { closed = true; timer.Stop(); current.Clear(); next.Clear(); confirm.Clear(keyFileToo: true); };
 
         dlg.ShowDialog();
     }

@@ -482,13 +482,14 @@ internal sealed class EntryDetailPane : UserControl
         // checked before the vault is asked to read the file.
         if (size > 5242880L) { Fail("附件太大（单个文件上限 5 MiB）。"); return; }
 
-        var id = _detail.Id;
+        var id = _detail.Id; var gen = _generation;
         var name = Path.GetFileName(path);
         var r = await _shell.VaultCallAsync(a => a.AttachAdd(id, name, path));
         if (!r.Ok) { Fail(r.Error!); return; }
         // Reloading through ShowAsync with the same id refreshes the attachment list while keeping
-        // revealed fields, then tells listeners the vault changed.
-        await ShowAsync(id);
+        // revealed fields, then tells listeners the vault changed. An entry selected meanwhile
+        // keeps the pane.
+        if (gen == _generation) await ShowAsync(id);
         DataChanged?.Invoke();
     }
 
@@ -508,10 +509,10 @@ internal sealed class EntryDetailPane : UserControl
     {
         if (_detail is null) return;
         if (!VaultUi.Confirm(Window.GetWindow(this), "从这个条目移除附件？\n" + att.Name)) return;
-        var id = _detail.Id;
+        var id = _detail.Id; var gen = _generation;
         var r = await _shell.VaultCallAsync(a => a.AttachRemove(id, att.Name));
         if (!r.Ok) { Fail(r.Error!); return; }
-        await ShowAsync(id);
+        if (gen == _generation) await ShowAsync(id);
         DataChanged?.Invoke();
     }
 
@@ -519,13 +520,12 @@ internal sealed class EntryDetailPane : UserControl
     {
         if (_detail is null) return;
         if (!VaultUi.Confirm(Window.GetWindow(this), "把这个旧版本恢复为当前内容？当前内容会保存进历史。")) return;
-        var id = _detail.Id;
+        var id = _detail.Id; var gen = _generation;
         var r = await _shell.VaultCallAsync(a => a.HistoryRestore(id, v.Index));
         if (!r.Ok) { Fail(r.Error!); return; }
         // ShowAsync with the same id would keep revealed values, but those may belong to the
         // content that was just replaced.
-        ClearSecrets();
-        await ShowAsync(id);
+        if (gen == _generation) { ClearSecrets(); await ShowAsync(id); }
         DataChanged?.Invoke();
         _shell.ShowStatus("已恢复到旧版本");
     }

@@ -42,6 +42,7 @@ public partial class EntryEditorWindow : Window
     private bool _loading;
     private bool _saved;
     private bool _ready;
+    private bool _closed;
     private string? _savedId;
 
     private EntryEditorWindow(ShellController shell, IReadOnlyList<GroupInfo> groups, string editId)
@@ -80,7 +81,7 @@ public partial class EntryEditorWindow : Window
         Closing += OnClosing;
         // Secrets are wiped on every close path: save, cancel, Escape, failed load and the Track
         // callback.
-        Closed += (_, _) => WipeSecrets();
+        Closed += (_, _) => { _closed = true; WipeSecrets(); };
         _ready = true;
     }
 
@@ -342,6 +343,10 @@ public partial class EntryEditorWindow : Window
                 api.Move(_editId, draft.GroupId);
             return _editId;
         });
+        // Escape, Cancel or the lock may have closed the window while the call ran: the entry is
+        // saved or not all the same, the vault's change event refreshes the list, and a closed
+        // window takes no DialogResult.
+        if (_closed) return;
         // The button is re-enabled after failure too, so the user can retry.
         SaveButton.IsEnabled = true;
         if (!result.Ok)

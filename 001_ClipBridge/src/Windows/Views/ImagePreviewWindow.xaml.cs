@@ -193,10 +193,11 @@ public sealed class ImagePreviewWindow : Window
         bitmap.UriSource = new Uri(path);
         if (maxWidth > 0) bitmap.DecodePixelWidth = maxWidth;
         bitmap.EndInit();
-        // A DecodePixelWidth larger than the image can upscale it; when the decoded width is below
-        // the target, the file is decoded again at its own size. For example, an 800-pixel image
-        // is shown at 800, not 1280.
-        if (maxWidth > 0 && bitmap.PixelWidth < maxWidth)
+        // A DecodePixelWidth larger than the image upscales it, so the decoded width always equals
+        // the target; the file's own width decides instead. When it is below the target, the file
+        // is decoded again at its own size. For example, an 800-pixel image is shown at 800, not
+        // 1280.
+        if (maxWidth > 0 && FileWidth(path) < maxWidth)
         {
             bitmap = new BitmapImage();
             bitmap.BeginInit();
@@ -208,6 +209,13 @@ public sealed class ImagePreviewWindow : Window
         // Freezing makes the bitmap immutable and usable off the UI thread.
         bitmap.Freeze();
         return bitmap;
+    }
+
+    /// <summary>The width in the file's header; no pixels are decoded and the file is closed again.</summary>
+    private static int FileWidth(string path)
+    {
+        using var stream = File.OpenRead(path);
+        return BitmapDecoder.Create(stream, BitmapCreateOptions.DelayCreation, BitmapCacheOption.None).Frames[0].PixelWidth;
     }
 
     private void Copy()

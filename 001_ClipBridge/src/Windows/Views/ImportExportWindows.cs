@@ -14,6 +14,7 @@ namespace ClipBridge.Windows.Views
             // Set only after a successful import, so closing the dialog early or after a failure
             // returns false.
             var done = false;
+            var closed = false;
             // Stays null until a file is picked; the import button refuses to run without it.
             string? path = null;
             var kdbx = new RadioButton { Content = "KDBX 文件（KeePassXC / KeePass）", IsChecked = true };
@@ -103,12 +104,13 @@ namespace ClipBridge.Windows.Views
                 shell.ShowStatus(resultText.Split('\n')[0]);
                 VaultUi.Info(w, resultText, "ClipBridge");
                 // Setting DialogResult closes the modal window, which also fires the Closed
-                // handler below.
-                w.DialogResult = true;
+                // handler below. Cancel may have closed it while the import ran, and a closed
+                // window takes no DialogResult.
+                if (!closed) w.DialogResult = true;
             };
             // The dialog may be closed with the title bar X instead of
             // cancel, so the password is always wiped here.
-            w.Closed += (_, _) => creds.Clear();
+            w.Closed += (_, _) => { closed = true; creds.Clear(); };
             w.ShowDialog();
             return done;
         }

@@ -73,7 +73,10 @@ public partial class NoteHistoryWindow : Window
         // The cursor is copied before the await so that the request uses the cursor from when it
         // started; an empty cursor requests the first page.
         var cursor = _cursor;
+        // A second click before this page arrives would ask for the same cursor again.
+        MoreButton.IsEnabled = false;
         var page = await _shell.NotesCallAsync(api => api.History(_noteId, pageSize: PageSize, cursor: cursor));
+        MoreButton.IsEnabled = true;
         if (!page.Ok) { InfoText.Text = page.Error; return; }
         foreach (var rev in page.Value.Items) _rows.Add(new NoteRevisionRow(rev, _shell.DeviceId, DeviceName));
         _cursor = page.Value.NextCursor;

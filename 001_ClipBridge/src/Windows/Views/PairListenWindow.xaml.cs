@@ -76,6 +76,13 @@ public partial class PairListenWindow : Window
     private async Task BeginAsync()
     {
         (PairBeginResult? result, string? error) = await _shell.CallAsync(api => api.PairBegin());
+        // Closed before the code came back: OnClosed had no session id to cancel, so the code is
+        // cancelled here, and the closed window gets no countdown.
+        if (_isClosed)
+        {
+            if (result is not null) _ = Task.Run(() => { try { _shell.Api.PairCancel(result.SessionId); } catch (CoreException) { } });
+            return;
+        }
         // On failure no session id is stored, so closing the window sends no cancel; the QR area
         // shows an empty placeholder instead of the image.
         if (error is not null || result is null)

@@ -83,6 +83,7 @@ public partial class VaultLockPanel : UserControl
         // Clearing the countdown here means switching panes drops any pending wait. ShowLocked
         // restarts it only when given a positive delay.
         _rate.Clear();
+        UnlockButton.Content = "解锁";
     }
 
     private async void Unlock_Click(object sender, RoutedEventArgs e)
@@ -175,7 +176,9 @@ public partial class VaultLockPanel : UserControl
         }
 
         var result = await _shell!.VaultCallAsync(api => api.Strength(password));
-        if (gen != _strengthGeneration || result.Ok is false) return;
+        if (gen != _strengthGeneration) return;
+        // A failed check leaves this password without a verdict, not with the previous one's.
+        if (result.Ok is false) { _strengthLabel = null; CreateStrength.Clear(); CreateWeak.Visibility = Visibility.Collapsed; return; }
 
         _strengthLabel = result.Value!.Label;
         CreateStrength.Set(result.Value.Label, result.Value.Bits);
