@@ -83,8 +83,8 @@ public static class ClipboardWriter
         {
             try
             {
-                // Image.FromFile throws ArgumentException for data it cannot decode, which the
-                // catch below turns into a drop-list-only write.
+                // Image.FromFile throws OutOfMemoryException for data it cannot decode, or
+                // ArgumentException, which the catch below turns into a drop-list-only write.
                 using var image = Image.FromFile(normalized[0]);
                 using var bitmap = new Bitmap(image);
                 using var png = new MemoryStream();
@@ -103,7 +103,7 @@ public static class ClipboardWriter
                 SetDataObject(data);
                 return;
             }
-            catch (ArgumentException)
+            catch (Exception ex) when (ex is ArgumentException or OutOfMemoryException)
             {
                 // Fall back to the file drop list alone.
             }
