@@ -9,7 +9,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
     
     internal partial class MacOsTheme : global::Avalonia.Styling.Styles
     {
-        private class ResourceBuilders
+        private partial class ResourceBuilders
         {
             public static object GetHighlightAltChromeWhiteBrush2(IServiceProvider serviceProvider)
             {

@@ -19,7 +19,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal;
     /// takes the service provider and wraps it in a fresh context, so no lookup state is shared
     /// between calls.
     /// </summary>
-    private class ResourceBuilders
+    private partial class ResourceBuilders
     {
         /// <summary>
         /// Returns whatever object the shared theme holds under this key, resolved once at lookup

@@ -15,7 +15,7 @@ internal partial class MacOsTheme : Styles
     /// Each method builds one theme resource value when asked, using the XAML service provider. The
     /// lookups resolve against whatever resource dictionaries that provider can reach.
     /// </summary>
-    private static class ResourceBuilders
+    private static partial class ResourceBuilders
     {
         public static object GetForegroundBaseMediumBrush6(IServiceProvider serviceProvider)
         {

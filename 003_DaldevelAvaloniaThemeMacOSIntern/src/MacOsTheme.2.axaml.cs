@@ -14,7 +14,7 @@ internal partial class MacOsTheme : Styles
     /// requests it. Several factories return identical brushes under different names; each call
     /// still yields its own result.
     /// </summary>
-    private class ResourceBuilders
+    private partial class ResourceBuilders
     {
         /// <summary>
         /// Accent at 0.8 opacity, still bound dynamically, so the translucent tint follows accent

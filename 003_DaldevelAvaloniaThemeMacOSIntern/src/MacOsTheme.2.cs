@@ -14,7 +14,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
         /// Color follows a system accent colour resource. All other methods return whatever brush
         /// an existing theme resource key resolves to.
         /// </summary>
-        private class ResourceBuilders
+        private partial class ResourceBuilders
         {
             /// <summary>
             /// Builds a new brush whose Color tracks SystemAccentColorLight1. If the accent colour

@@ -21,7 +21,7 @@ internal partial class MacOsTheme : Avalonia.Styling.Styles
     /// replaced or the theme variant changes, so any setter that must follow such changes needs a
     /// dynamic reference instead.
     /// </summary>
-    private class ResourceBuilders
+    private partial class ResourceBuilders
     {
         /// <summary>
         /// The result is returned as object with no type check. Whatever is stored under the key

@@ -12,7 +12,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
         /// resolved against the resources that are in scope where the value is used. The builders
         /// with the same key differ only in name, and each call returns its own result.
         /// </summary>
-        private static class ResourceBuilders
+        private static partial class ResourceBuilders
         {
             /// <summary>
             /// A StaticResourceExtension resolves its key once, at the point of loading. The

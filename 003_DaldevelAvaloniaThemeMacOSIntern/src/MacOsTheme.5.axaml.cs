@@ -14,7 +14,7 @@ internal partial class MacOsTheme : Styles
     /// siblings; each is a separate entry point, so changing the key in one leaves the others
     /// untouched.
     /// </summary>
-    private class ResourceBuilders
+    private partial class ResourceBuilders
     {
         /// <summary>
         /// Builds a new SolidColorBrush whose Color tracks a colour resource, rather than looking

@@ -22,7 +22,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
         /// service provider of the resource being loaded and returns the value for one resource
         /// entry.
         /// </summary>
-        private class ResourceBuilders
+        private partial class ResourceBuilders
         {
             /// <summary>
             /// Static lookups resolve once, when the resource is first built. If the referenced

@@ -7,7 +7,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
 {
     internal partial class MacOsTheme : Styles
     {
-        private static class ResourceBuilders
+        private static partial class ResourceBuilders
         {
             /// <summary>
             /// Builds a brush that follows the system accent colour. Every call returns a new

@@ -27,7 +27,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
 		/// what a key resolves to therefore affects every member that names it, and renaming a key
 		/// means editing each of those members separately.
 		/// </summary>
-		private class ResourceBuilders
+		private partial class ResourceBuilders
 		{
 			/// <summary>
 			/// The value comes from a static lookup made at the moment this runs, not a dynamic

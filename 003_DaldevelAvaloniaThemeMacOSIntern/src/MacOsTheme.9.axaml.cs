@@ -39,7 +39,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
         /// suffix is a separate entry point, so changing the key in one leaves the others as they
         /// are.
         /// </summary>
-        private static class ResourceBuilders
+        private static partial class ResourceBuilders
         {
             /// <summary>
             /// Resolves the key once through a StaticResourceExtension. The result is fixed at load

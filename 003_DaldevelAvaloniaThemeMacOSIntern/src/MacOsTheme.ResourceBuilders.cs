@@ -12,7 +12,7 @@ internal partial class MacOsTheme : Styles
     /// returns the value for that entry. Many members resolve the same key and give the same result
     /// as each other. The numbered suffixes only keep the names distinct.
     /// </summary>
-    private static class ResourceBuilders
+    private static partial class ResourceBuilders
     {
         /// <summary>
         /// These keys are shared by several providers. Changing one constant changes every member

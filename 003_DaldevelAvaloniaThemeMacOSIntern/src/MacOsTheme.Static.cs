@@ -8,7 +8,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
         /// given. Methods that only forward a system key return whatever that lookup yields.
         /// Methods that build a SolidColorBrush return a new brush instance on every call.
         /// </summary>
-        private class ResourceBuilders
+        private partial class ResourceBuilders
         {
             /// <summary>
             /// The brush takes the base-high colour and sets Opacity to 0.1. Opacity scales the

@@ -15,7 +15,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal {
     /// context that asks for the resource. Every call returns a new brush, so no two resources
     /// share one instance and setting opacity on one never touches another.
     /// </summary>
-    private class ResourceBuilders
+    private partial class ResourceBuilders
     {
         public static object BuildBaseMediumLowBrush(IServiceProvider? serviceProvider)
         {

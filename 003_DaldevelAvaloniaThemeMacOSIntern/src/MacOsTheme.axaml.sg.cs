@@ -15,7 +15,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
         /// points. Each call to a Create method returns a new brush, so callers never share a
         /// mutable instance through these methods.
         /// </summary>
-        private class ResourceBuilders
+        private partial class ResourceBuilders
         {
             /// <summary>
             /// Resolves a theme resource by key through a StaticResourceExtension. The value is

@@ -7,7 +7,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
         /// provider of the place where the value is needed and resolves the key there, so a key
         /// missing from every reachable dictionary fails at that point rather than at startup.
         /// </summary>
-        private class ResourceBuilders
+        private partial class ResourceBuilders
         {
             /// <summary>
             /// Most providers follow one pattern: build a static resource lookup, set its key, and

@@ -16,7 +16,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
         /// resource value. Several members return identical values under different names, so each
         /// caller gets its own brush instance instead of a shared one.
         /// </summary>
-        private class ResourceBuilders
+        private partial class ResourceBuilders
         {
             /// <summary>
             /// Resolves the colour once, when the brush is built. Later changes to the keyed colour
