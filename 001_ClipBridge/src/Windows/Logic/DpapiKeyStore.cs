@@ -21,7 +21,7 @@ public sealed class DpapiKeyStore
     public DpapiKeyStore(IKeyProtector protector, Func<byte[]>? random = null)
     {
         _protector = protector;
-        _random = random ?? (() => RandomNumberGenerator.GetBytes(32));
+        _random = random ?? (() => RandomNumberGenerator.GetBytes(KeyMaterialLength));
     }
 
     public KeyLoadResult LoadOrCreate(string dataDir)

@@ -4,8 +4,8 @@ namespace ClipBridge.Windows.Logic;
 
 /// <summary>
 /// `AppController.NoteAttachment` mirror (pinned <c>attachments</c> entry shape:
-/// {blob_id, mime, name,size, present} + the `AttachmentRef` markdown). Pure: no
-/// MAUI types; decoding via the NoteJson <see cref="JsonRead"/> readers.
+/// {blob_id, mime, name,size, present} + the `AttachmentRef` markdown). Decoded by
+/// the <see cref="JsonRead"/> readers.
 /// </summary>
 public sealed record NoteAttachment(string BlobId, string Name, string Mime, long Size,
                                     bool Present, string Markdown)
@@ -38,7 +38,7 @@ public sealed record AttachmentCleanupResult(int Removed, long FreedBytes, int K
         (int)System.Math.Clamp(JsonRead.Long(r, "kept", 0), 0, int.MaxValue));
 }
 
-/// <summary>Ledger export outcome (path/count/bytes; .cblog v1 — pure concat).</summary>
+/// <summary>Export outcome (path/count/bytes of the .zip).</summary>
 public sealed record NoteExportResult(string Path, int Count, long Bytes)
 {
     /// <summary>
@@ -51,6 +51,6 @@ public sealed record NoteExportResult(string Path, int Count, long Bytes)
         System.Math.Max(0, JsonRead.Long(r, "bytes", 0)));
 }
 
-/// <summary>A file skipped by the scratchpad file-picker (NOTE-026: too
-/// large / attachment limit).</summary>
+/// <summary>A file skipped by the scratchpad file-picker (too large /
+/// attachment limit).</summary>
 public sealed record NoteSkip(string Name, string Reason);

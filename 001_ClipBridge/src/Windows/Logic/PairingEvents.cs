@@ -1,6 +1,6 @@
 namespace ClipBridge.Windows.Logic;
 
-/// <summary>P6：被叫侧收到 pair.request，Core 算 SAS 与即将入库的 Peer，供 shell 显示「对方 XXX 请求配对」与比对校验框。</summary>
+/// <summary>被叫侧收到 pair.request，Core 算 SAS 与即将入库的 Peer，供 shell 显示「对方 XXX 请求配对」与比对校验框。</summary>
 public sealed record PairRequestEvent : CoreEvent
 {
     /// <summary>
@@ -18,14 +18,14 @@ public sealed record PairRequestEvent : CoreEvent
     public string ExpiresAt { get; init; } = "";
 }
 
-/// <summary>P6：主叫 in 状态（已发 requested，等待被叫确认）下 Core 算 SAS 兜底上报，让 shell 也具备三路校验能力。</summary>
+/// <summary>主叫 in 状态（已发 requested，等待被叫确认）下 Core 算 SAS 兜底上报，让 shell 也具备三路校验能力。</summary>
 public sealed record PairSasEvent : CoreEvent
 {
     public string JoinId { get; init; } = "";
     public string Sas { get; init; } = "";
 }
 
-/// <summary>P6：配对终态通知（成功 / 失败 / 取消 / 超时 / 冲突），shell 关弹窗 + 提示 + 刷新设备列表。成功时 DeviceId / Name 由 Core 自动入库后回填，失败时各字段为空。</summary>
+/// <summary>配对终态通知（成功 / 失败 / 取消 / 超时 / 冲突），shell 关弹窗 + 提示 + 刷新设备列表。成功时 DeviceId / Name 由 Core 自动入库后回填，失败时各字段为空。</summary>
 public sealed record PairResultEvent : CoreEvent
 {
     public string State { get; init; } = "";    // pair.success | pair.failed | pair.cancelled | pair.expired | pair.conflict | terminal

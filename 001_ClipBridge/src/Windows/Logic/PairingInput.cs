@@ -64,11 +64,11 @@ public static class PairingInput
                 return Fail("这不是有效的 ClipBridge 配对链接（应以 clipbridge://pair 开头）。");
         }
 
-        if (!dict.TryGetValue("v", out var v2) || v2 != "1")
+        if (!dict.TryGetValue("v", out var version) || version != "1")
             return Fail("配对链接的版本不受支持，请把两端都更新到最新版本。");
-        if (!dict.TryGetValue("host", out var h))
+        if (!dict.TryGetValue("host", out var host))
             return Fail("这不是有效的 ClipBridge 配对链接（应以 clipbridge://pair 开头）。");
-        if (!dict.TryGetValue("port", out var p))
+        if (!dict.TryGetValue("port", out var port))
             return Fail("这不是有效的 ClipBridge 配对链接（应以 clipbridge://pair 开头）。");
         if (!dict.TryGetValue("psk", out var psk))
             return Fail("这不是有效的 ClipBridge 配对链接（应以 clipbridge://pair 开头）。");
@@ -82,7 +82,7 @@ public static class PairingInput
         if (exp <= now.ToUnixTimeSeconds())
             return Fail("配对码已过期，请重新生成");
 
-        var r = Validate(h, p, psk, fp);
+        var r = Validate(host, port, psk, fp);
         // Fields are checked here, but the request carries only the original link.
         return r.Ok ? new PairInputResult(new PairJoinRequest(link, null, 0, null, null), null) : r;
     }

@@ -1,6 +1,6 @@
 namespace ClipBridge.Windows.Logic;
 
-// TrayModel —— 托盘图标状态归并（从 WindowsTrayHost.RefreshTrayForm 抽出）
+// TrayModel —— 托盘图标状态归并
 
 /// <summary>托盘图标状态（对齐 <c>WindowsTrayHost.BuildForm</c>）。</summary>
 public static class TrayModel

@@ -27,11 +27,11 @@ public static class KeyFileRules
             // memory.
             var info = new FileInfo(path);
             if (!info.Exists) return (null, "找不到这个密钥文件。");
-            if (Check(info.Length) is { } bad) return (null, bad);
+            if (Check(info.Length) is { } sizeError) return (null, sizeError);
             var data = File.ReadAllBytes(path);
             // The read bytes are checked again, because the file can change between the FileInfo
             // check and the read.
-            return Check(data.Length) is { } bad2 ? (null, bad2) : (data, null);
+            return Check(data.Length) is { } readError ? (null, readError) : (data, null);
         }
         catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
         {
@@ -92,8 +92,7 @@ public static class StrengthDisplay
     public static bool IsWeak(string label)
     {
         // Unknown labels count as weak, because Normalize maps them to very_weak.
-        var n = Normalize(label);
-        return n is "very_weak" or "weak";
+        return Normalize(label) is "very_weak" or "weak";
     }
 
     /// <summary>「约 97 bit」用的。0 或缺的时候返回空串——那是「没有数」，不是「0 bit」。</summary>

@@ -596,7 +596,7 @@ internal sealed class ShellController : IDisposable
 
         var action = ClipboardDecider.Decide(c.Decision, c.Sensitive, c.SeqAtArrival, ClipboardAccess.SequenceNumber());
         var title = Strings.ReceivedTitle(c.FromName.Length > 0 ? c.FromName : c.From);
-        var body = c.Sensitive ? "敏感内容（已隐藏）" : ClipText.Preview(c.Text, 80);
+        var body = c.Sensitive ? "敏感内容（已隐藏）" : ClipText.Preview(c.Text, ClipText.PreviewChars);
 
         switch (action)
         {
@@ -640,7 +640,7 @@ internal sealed class ShellController : IDisposable
                         ShowStatus("已写入剪贴板");
                     else if (!sensitive)
                         Balloon(Strings.ReceivedTitle(fromName),
-                            ClipText.Preview(coreText, 80) + "\n已写入剪贴板");
+                            ClipText.Preview(coreText, ClipText.PreviewChars) + "\n已写入剪贴板");
                 }
                 else if (outcome == ApplyOutcome.Downgraded)
                     Balloon(Strings.ReceivedTitle(fromName),
@@ -1159,8 +1159,8 @@ internal sealed class ShellController : IDisposable
             var pid = Environment.ProcessId;
             await Task.Run(() =>
             {
-                var executable = UpdateApplier.Stage(staged, App.StagingDir);
-                UpdateApplier.LaunchApplier(executable, target, pid);
+                var stagedDir = UpdateApplier.Stage(staged, App.StagingDir);
+                UpdateApplier.LaunchApplier(stagedDir, target, pid);
             });
         }
         catch (Exception ex) when (ex is IOException or InvalidDataException or InvalidOperationException
