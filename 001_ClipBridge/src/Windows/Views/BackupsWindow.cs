@@ -18,7 +18,7 @@ internal static class BackupsWindow
     /// <summary>恢复成功时返回 true。</summary>
     public static bool Show(Window? owner, ShellController shell)
     {
-        var w = null as Window;
+        Window? w = null;
         var restored = false;
         var list = new ListView { MinHeight = 200 };
         var gv = new GridView();
@@ -79,12 +79,12 @@ internal static class BackupsWindow
                 "预览会用当前的主密码打开这份备份。如果它是用别的主密码做的（比如改主密码之前），请在下面填那个密码；留空就是用当前的。",
                 "这份备份的主密码（留空 = 当前主密码）", true);
             if (creds is null) return;
-            VaultCreds? parsed = creds.Password.Length == 0 ? null : creds;
+            VaultCreds? backupCreds = creds.Password.Length == 0 ? null : creds;
             DoStatus("", true);
-            var r = await shell.VaultCallAsync(a => a.PreviewRestore(row.Name, parsed));
+            var r = await shell.VaultCallAsync(a => a.PreviewRestore(row.Name, backupCreds));
             if (!r.Ok) { DoStatus(r.Error ?? "密码库操作失败。", false); return; }
             DoStatus("", true);
-            if (RestorePreviewWindow.Show(w, shell, row.Name, parsed, r.Value!))
+            if (RestorePreviewWindow.Show(w, shell, row.Name, backupCreds, r.Value!))
             {
                 restored = true;
                 await Reload();
@@ -132,7 +132,7 @@ internal static class RestorePreviewWindow
     public static bool Show(Window? owner, ShellController shell, string backupName, VaultCreds? creds, RestorePreview preview)
     {
         var selection = new RestoreSelection(preview);
-        var w = null as Window;
+        Window? w = null;
         var body = new StackPanel();
         body.Children.Add(DialogKit.Text(selection.Summary, null, 0, false, 0, 4));
         if (selection.IsEmpty)

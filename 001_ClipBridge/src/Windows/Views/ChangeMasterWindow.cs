@@ -81,8 +81,8 @@ internal static class ChangeMasterWindow
             // Blocks a second submit while a change is in flight. Enter counts too, because ok is
             // the default button.
             if (busy) return;
-            var code = ChangeMasterForm.Check(current.Password, next.Password, confirm.Password);
-            if (code != null) { error.Text = code; return; }
+            var problem = ChangeMasterForm.Check(current.Password, next.Password, confirm.Password);
+            if (problem != null) { error.Text = problem; return; }
 
             if (!VaultUi.Confirm(dlg,
                     "整个库会用新的主密码重新加密。注意：已有的旧备份仍然需要旧的主密码才能打开，请把旧密码保留到你确认不再需要旧备份为止。",

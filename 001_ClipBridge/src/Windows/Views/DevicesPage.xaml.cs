@@ -224,8 +224,7 @@ public partial class DevicesPage : UserControl
         {
             // The box shows the peer's setting one way only, so the new state is read from the click; null or indeterminate
             // counts as off.
-            var err = await _shell!.SetPeerSendAsync(peer, check.IsChecked == true);
-            Tell(err);
+            Tell(await _shell!.SetPeerSendAsync(peer, check.IsChecked == true));
         }
     }
 
@@ -267,17 +266,16 @@ public partial class DevicesPage : UserControl
             }
             // Blocks the peer on removal; the pairing screen opens only when removal succeeded,
             // signalled by a null result.
-            var removed = await _shell!.RemovePeerAsync(peer, forget: true);
-            Tell(removed);
-            if (removed == null)
+            var error = await _shell!.RemovePeerAsync(peer, forget: true);
+            Tell(error);
+            if (error == null)
             {
                 _shell.ShowPairListen();
             }
             return;
         }
 
-        var err = await _shell!.ReconnectPeerAsync(peer);
-        Tell(err);
+        Tell(await _shell!.ReconnectPeerAsync(peer));
     }
 
     // ---- removal -------------------------------------------------------

@@ -159,7 +159,7 @@ public partial class EntryEditorWindow : Window
             ? d.GroupId
             : groups.FirstOrDefault()?.Id;
 
-        // The first two assignments are replaced on line 152. The baseline ends up as whatever the
+        // The first two assignments are replaced by the Collect below. The baseline ends up as whatever the
         // form itself reports. That covers a fallback group, the kind, dropped blank fields and
         // the expiry, so an untouched form never counts as dirty.
         _original = d.Clone();
@@ -239,9 +239,8 @@ public partial class EntryEditorWindow : Window
         {
             var label = new TextBlock { Text = "常用字段：", VerticalAlignment = VerticalAlignment.Center, Foreground = VaultUi.MutedBrush };
             SuggestionPanel.Children.Add(label);
-            foreach (var s in template.FieldSuggestions)
+            foreach (var suggestion in template.FieldSuggestions)
             {
-                var suggestion = s;
                 var button = new Button { Content = suggestion, Padding = new Thickness(8, 2, 8, 2) };
                 button.Click += (_, _) =>
                 {

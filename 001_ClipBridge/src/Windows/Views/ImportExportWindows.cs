@@ -95,8 +95,7 @@ namespace ClipBridge.Windows.Views
                     var result = await shell.VaultCallAsync(vault => vault.ImportCsv(path));
                     go.IsEnabled = true;
                     if (!result.Ok) { error.Text = result.Error ?? "密码库操作失败。"; return; }
-                    // Item1 and Item2 are passed straight to the message text.
-                    resultText = Strings.ImportedCsv(result.Value.Item1, result.Value.Item2);
+                    resultText = Strings.ImportedCsv(result.Value.Added, result.Value.Skipped);
                 }
                 done = true;
                 // Only the first line of the result goes to the status bar; the full text is shown
@@ -152,7 +151,7 @@ namespace ClipBridge.Windows.Views
             var warning = new Border
             {
                 Background = VaultUi.Brush(0xFFFDECEA),
-                BorderBrush = VaultUi.Brush(0xFFC62828),
+                BorderBrush = VaultUi.ErrorBrush,
                 BorderThickness = new Thickness(2),
                 CornerRadius = new CornerRadius(6),
                 Padding = new Thickness(12, 8, 12, 8),

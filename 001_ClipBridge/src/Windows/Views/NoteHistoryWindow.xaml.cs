@@ -47,8 +47,8 @@ public partial class NoteHistoryWindow : Window
         });
         Rendered.LinkClicked += href =>
         {
-            var dead = _shell.OpenNoteLink(href);
-            if (dead is not null) InfoText.Text = dead;
+            var message = _shell.OpenNoteLink(href);
+            if (message is not null) InfoText.Text = message;
         };
 
         Loaded += async (_, _) => await LoadPageAsync();

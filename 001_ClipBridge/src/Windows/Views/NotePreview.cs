@@ -117,7 +117,7 @@ internal sealed class NotePreview : ScrollViewer
 		block.Kind switch
 		{
 			BlockKind.Heading => Heading(block),
-			BlockKind.Paragraph => WithGap(Text(block.Inline, 13), gap),
+			BlockKind.Paragraph => WithGap(Text(block.Inline, NotePreviewStyle.BodySize), gap),
 			BlockKind.Code => Code(block, gap),
 			BlockKind.Quote => Quote(block, depth, gap),
 			BlockKind.List => ListBlock(block, depth, gap),
@@ -297,7 +297,7 @@ internal sealed class NotePreview : ScrollViewer
 			for (var c = 0; c < columns; c++)
 			{
 				IReadOnlyList<RenderInline> cell = c < rows[r].Cells.Count ? rows[r].Cells[c] : System.Array.Empty<RenderInline>();
-				var content = Text(cell, 13);
+				var content = Text(cell, NotePreviewStyle.BodySize);
 				content.MaxWidth = 360;
 				content.TextAlignment = NotePreviewStyle.AlignOf(block, c) switch
 				{
