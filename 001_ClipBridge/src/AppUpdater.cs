@@ -69,7 +69,7 @@ internal sealed class AppUpdater : INotifyPropertyChanged, IDisposable
             await CopyBounded(await response.Content.ReadAsStreamAsync(timeout.Token), body, 65_536, timeout.Token);
             // The manifest is verified against the embedded public key before its data is used. If
             // the "windows" entry is missing, this throws and the check fails.
-            var release = UpdateManifest.Verify(body.ToArray(), "MFkwEwYHKoZIzj0CAQYIKoZIzj0DAQcDQgAE3PncSB7/laOP9SQndkp/qf1Tx5byZkOnoP7KcmxB1nF2zqcVef3InLSwkjBXc2HLgaACUBT0NXgG7Q70S84H2Q==").Platforms["windows"];
+            var release = UpdateManifest.Verify(body.ToArray(), UpdateManifest.PublicKeyDER).Platforms["windows"];
             available = release.IsNewer(InstalledVersion, InstalledBuild) ? release : null;
             preferences = preferences with { LastChecked = DateTimeOffset.UtcNow }; Save();
             Status = available is null ? "You’re up to date." : $"ClipBridge {available.Version} ({available.Build}) is available.";

@@ -45,9 +45,9 @@ internal sealed class HistorySwitcher : IDisposable
 	public string ShortcutIssue { get; private set; }
 	public event Action Changed;
 
-	public HistorySwitcher(MainWindow owner,string preferences)
+	public HistorySwitcher(MainWindow owner,string preferencesPath)
 	{
-		main=owner; preferencesPath=preferences; Preferences=Load(preferences);
+		main=owner; this.preferencesPath=preferencesPath; Preferences=Load(preferencesPath);
 		// The parent handle value of -3 makes this a message-only window, which receives WM_HOTKEY
 		// without appearing on screen.
 		hotKeyWindow=new(new("ClipBridge Clipboard Switcher") { Width=0,Height=0,WindowStyle=0,ParentWindow=new(-3) });

@@ -707,7 +707,7 @@ public sealed partial class PreviewWindow : Window
             }
             // Text is limited only by the file-size cap above. A null result means the bytes are
             // not text at all.
-            var (text, text_truncated) = await Task.Run(() => PreviewNames.DecodeText(bytes, TextLimit));
+            var (text, textTruncated) = await Task.Run(() => PreviewNames.DecodeText(bytes, TextLimit));
             if (Obsolete()) return;
             if (text == null)
             {
@@ -719,7 +719,7 @@ public sealed partial class PreviewWindow : Window
             detail.Content = TextSection(text, file.Name,
                 // Code reads best in monospace; prose reads better in the preview font.
                 monospace: kind == PreviewFileKind.Text && !file.Name.EndsWith(".txt", StringComparison.OrdinalIgnoreCase));
-            if (text_truncated) ShowNotice(file.Name + " is too long to show in full, so only the beginning is shown.");
+            if (textTruncated) ShowNotice(file.Name + " is too long to show in full, so only the beginning is shown.");
         }
         catch (Exception ex) when (!Obsolete())
         {

@@ -32,9 +32,9 @@ internal sealed class StartupDiagnostics(string dataDirectory)
         }
     }
 
-    public void Write(string stage)
+    public void Write(string message)
     {
-        string line = $"{DateTimeOffset.UtcNow:O} [{typeof(StartupDiagnostics).Assembly.GetName().Version}] {stage}{Environment.NewLine}";
+        string line = $"{DateTimeOffset.UtcNow:O} [{typeof(StartupDiagnostics).Assembly.GetName().Version}] {message}{Environment.NewLine}";
         lock (gate)
         {
             // Each write awaits the previous task, so lines land in call order even though they

@@ -42,12 +42,12 @@ internal sealed class SecretBox : UserControl
                                VerticalContentAlignment = VerticalAlignment.Center };
         _toggle = new Button { Content = "显示", Margin = new Thickness(6, 0, 0, 0), MinWidth = 52 };
 
-        var grid = new DockPanel();
+        var dock = new DockPanel();
         DockPanel.SetDock(_toggle, Dock.Right);
-        grid.Children.Add(_toggle);
-        grid.Children.Add(_password);
-        grid.Children.Add(_plain);
-        Content = grid;
+        dock.Children.Add(_toggle);
+        dock.Children.Add(_password);
+        dock.Children.Add(_plain);
+        Content = dock;
 
         _toggle.Click += (_, _) =>
         {
@@ -320,7 +320,7 @@ internal static class DialogKit
         w.Content = scroll
             ? new ScrollViewer { VerticalScrollBarVisibility =
                                     ScrollBarVisibility.Auto, Content = border }
-            : (object)border;
+            : border;
         // Protection and tracking are applied before the caller shows the window, so they cover it
         // from its first frame.
         shell.ProtectDialog(w);

@@ -51,22 +51,22 @@ public partial class VaultPage : UserControl
 
     private async Task RefreshAsync()
     {
-        var s = _shell!;
-        if (!s.CoreRunning)
+        var shell = _shell!;
+        if (!shell.CoreRunning)
         {
             LoadingText.Text = "核心还没有启动。";
             SetScreen(VaultScreen.Loading);
             return;
         }
-        var r = await s.VaultCallAsync(a => a.Status());
-        if (!r.Ok)
+        var result = await shell.VaultCallAsync(a => a.Status());
+        if (!result.Ok)
         {
-            LoadingText.Text = r.Error ?? "密码库操作失败。";
+            LoadingText.Text = result.Error ?? "密码库操作失败。";
             SetScreen(VaultScreen.Loading);
             return;
         }
-        var st = r.Value;
-        switch (VaultScreens.From(st))
+        var status = result.Value;
+        switch (VaultScreens.From(status))
         {
             case VaultScreen.Create:
                 // ShowCreate and Reset run only on entering this screen, so a repeated refresh
@@ -86,7 +86,7 @@ public partial class VaultPage : UserControl
                     _mainLoaded = false;
                     // The retry delay comes from the status reply, so a lockout countdown survives
                     // a page refresh.
-                    LockPanel.ShowLocked(retryAfterSeconds: st.RetryAfterS);
+                    LockPanel.ShowLocked(retryAfterSeconds: status.RetryAfterS);
                 }
                 SetScreen(VaultScreen.Locked);
                 break;
@@ -101,7 +101,7 @@ public partial class VaultPage : UserControl
                 else
                 {
                     _mainLoaded = true;
-                    await MainPanel.OnUnlockedAsync(st);
+                    await MainPanel.OnUnlockedAsync(status);
                 }
                 break;
         }
@@ -117,19 +117,19 @@ public partial class VaultPage : UserControl
 
     private async Task OnSucceededAsync(bool created)
     {
-        var s = _shell!;
-        var r = await s.VaultCallAsync(a => a.Status());
-        if (!r.Ok)
+        var shell = _shell!;
+        var result = await shell.VaultCallAsync(a => a.Status());
+        if (!result.Ok)
         {
-            s.ShowStatus(r.Error ?? "密码库操作失败。");
+            shell.ShowStatus(result.Error ?? "密码库操作失败。");
             return;
         }
         SetScreen(VaultScreen.Unlocked);
         _mainLoaded = true;
-        await MainPanel.OnUnlockedAsync(r.Value);
+        await MainPanel.OnUnlockedAsync(result.Value);
         if (created)
         {
-            CreatedPrompt.Show(Window.GetWindow(this)!, s);
+            CreatedPrompt.Show(Window.GetWindow(this)!, shell);
         }
     }
 

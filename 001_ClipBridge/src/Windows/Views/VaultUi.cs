@@ -140,13 +140,12 @@ namespace ClipBridge.Windows.Views
             var stack = new StackPanel { Orientation = Orientation.Horizontal };
             for (var i = 0; i < _segments.Length; i++)
             {
-                var index = i;
-                _segments[index] = new Border
+                _segments[i] = new Border
                 {
                     Width = 34, Height = 7, Margin = new Thickness(0, 0, 3, 0), CornerRadius = new CornerRadius(2),
                     Background = VaultUi.Brush(0xFFE0E0E0),
                 };
-                stack.Children.Add(_segments[index]);
+                stack.Children.Add(_segments[i]);
             }
             stack.Children.Add(_text);
             Content = stack;
