@@ -44,9 +44,9 @@ public static class SettingsModel
     public static IReadOnlyList<(string Key, string Value)> Diff(SettingsValues old, SettingsValues updated)
     {
         var pairs = new List<(string, string)>();
-        void Add<T>(string key, T a, T b, Func<T, string> text)
+        void Add<T>(string key, T oldValue, T newValue, Func<T, string> text)
         {
-            if (!EqualityComparer<T>.Default.Equals(a, b)) pairs.Add((key, text(b)));
+            if (!EqualityComparer<T>.Default.Equals(oldValue, newValue)) pairs.Add((key, text(newValue)));
         }
         static string OnOff(bool on) => on ? "on" : "off";
         static string Num(long n) => n.ToString(CultureInfo.InvariantCulture);

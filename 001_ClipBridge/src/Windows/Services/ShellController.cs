@@ -281,8 +281,7 @@ internal sealed class ShellController : IDisposable
         if (ev is ClipReceivedEvent c)
             ev = c with { SeqAtArrival = ClipboardAccess.SequenceNumber() };
 
-        var typed = ev;
-        UiPost(() => Dispatch(typed));
+        UiPost(() => Dispatch(ev));
     }
 
     private void Dispatch(CoreEvent ev)
