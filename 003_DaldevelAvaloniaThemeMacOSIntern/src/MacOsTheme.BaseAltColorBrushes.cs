@@ -40,84 +40,84 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
                 return brush;
             }
 
-            public static object AccentColorBrushAt80(IServiceProvider b)
+            public static object AccentColorBrushAt80(IServiceProvider serviceProvider)
             {
-                var brush = CreateAccentBrush(b);
+                var brush = CreateAccentBrush(serviceProvider);
                 // Opacity is applied on top of the bound colour's own alpha. It is not written
                 // into Color, so the binding can still replace the colour without losing the 80%
                 // level. A fully opaque accent is drawn with alpha 255 × 0.8 ≈ 204.
                 brush.Opacity = 0.8;
                 return brush;
             }
-            public static object ChromeWhiteBrush(IServiceProvider b)
+            public static object ChromeWhiteBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemChromeWhiteColor");
+                return CreateBrushFromResource(serviceProvider, "SystemChromeWhiteColor");
             }
-            public static object WhiteBrush(IServiceProvider b)
+            public static object WhiteBrush(IServiceProvider serviceProvider)
             {
                 // 16777215 is 0x00FFFFFF in ARGB order: red, green and blue are 255 but alpha is
                 // 0, so this brush is fully transparent white.
                 return new SolidColorBrush() { Color = Color.FromUInt32(16777215u) };
             }
-            public static object BaseHighBrush(IServiceProvider b)
+            public static object BaseHighBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseHighColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseHighColor");
             }
-            public static object BaseLowBrush(IServiceProvider b)
+            public static object BaseLowBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseLowColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseLowColor");
             }
-            public static object BaseMediumBrush(IServiceProvider b)
+            public static object BaseMediumBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseMediumColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseMediumColor");
             }
-            public static object BaseMediumHighBrush(IServiceProvider b)
+            public static object BaseMediumHighBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseMediumHighColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseMediumHighColor");
             }
-            public static object BaseMediumLowBrush(IServiceProvider b)
+            public static object BaseMediumLowBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseMediumLowColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseMediumLowColor");
             }
-            public static object ChromeAltLowBrush(IServiceProvider b)
+            public static object ChromeAltLowBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemChromeAltLowColor");
+                return CreateBrushFromResource(serviceProvider, "SystemChromeAltLowColor");
             }
-            public static object ChromeHighBrush(IServiceProvider b)
+            public static object ChromeHighBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemChromeHighColor");
+                return CreateBrushFromResource(serviceProvider, "SystemChromeHighColor");
             }
-            public static object AccentColorBrushAt90(IServiceProvider b)
+            public static object AccentColorBrushAt90(IServiceProvider serviceProvider)
             {
-                var brush = CreateAccentBrush(b);
+                var brush = CreateAccentBrush(serviceProvider);
                 brush.Opacity = 0.9;
                 return brush;
             }
-            public static object AccentColorBrushAt60(IServiceProvider b)
+            public static object AccentColorBrushAt60(IServiceProvider serviceProvider)
             {
-                var brush = CreateAccentBrush(b);
+                var brush = CreateAccentBrush(serviceProvider);
                 brush.Opacity = 0.6;
                 return brush;
             }
-            public static object AccentColorBrushAt80Second(IServiceProvider b)
+            public static object AccentColorBrushAt80Second(IServiceProvider serviceProvider)
             {
-                var brush = CreateAccentBrush(b);
+                var brush = CreateAccentBrush(serviceProvider);
                 brush.Opacity = 0.8;
                 return brush;
             }
-            public static object ListMediumBrush(IServiceProvider b)
+            public static object ListMediumBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemListMediumColor");
+                return CreateBrushFromResource(serviceProvider, "SystemListMediumColor");
             }
-            public static object ListLowBrush(IServiceProvider b)
+            public static object ListLowBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemListLowColor");
+                return CreateBrushFromResource(serviceProvider, "SystemListLowColor");
             }
-            public static object ChromeWhiteBrushSecond(IServiceProvider b)
+            public static object ChromeWhiteBrushSecond(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemChromeWhiteColor");
+                return CreateBrushFromResource(serviceProvider, "SystemChromeWhiteColor");
             }
-            public static object WhiteBrushSecond(IServiceProvider b)
+            public static object WhiteBrushSecond(IServiceProvider serviceProvider)
             {
                 return new SolidColorBrush() { Color = Color.FromUInt32(16777215u) };
             }
@@ -125,61 +125,61 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
             /// Unlike the AccentColorBrushAt variants, this leaves Opacity at its default, so the
             /// accent colour is drawn at its own alpha.
             /// </summary>
-            public static object AccentColorBindingOnly(IServiceProvider b)
+            public static object AccentColorBindingOnly(IServiceProvider serviceProvider)
             {
-                return CreateAccentBrush(b);
+                return CreateAccentBrush(serviceProvider);
             }
-            public static object BaseHighBrushSecond(IServiceProvider b)
+            public static object BaseHighBrushSecond(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseHighColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseHighColor");
             }
-            public static object BaseMediumBrushSecond(IServiceProvider b)
+            public static object BaseMediumBrushSecond(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseMediumColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseMediumColor");
             }
-            public static object BaseMediumHighBrushSecond(IServiceProvider b)
+            public static object BaseMediumHighBrushSecond(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseMediumHighColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseMediumHighColor");
             }
-            public static object AltMediumBrush(IServiceProvider b)
+            public static object AltMediumBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemAltMediumColor");
+                return CreateBrushFromResource(serviceProvider, "SystemAltMediumColor");
             }
-            public static object AltHighBrush(IServiceProvider b)
+            public static object AltHighBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemAltHighColor");
+                return CreateBrushFromResource(serviceProvider, "SystemAltHighColor");
             }
-            public static object AltMediumBrushSecond(IServiceProvider b)
+            public static object AltMediumBrushSecond(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemAltMediumColor");
+                return CreateBrushFromResource(serviceProvider, "SystemAltMediumColor");
             }
-            public static object BaseLowBrushSecond(IServiceProvider b)
+            public static object BaseLowBrushSecond(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseLowColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseLowColor");
             }
-            public static object BaseMediumBrushThird(IServiceProvider b)
+            public static object BaseMediumBrushThird(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseMediumColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseMediumColor");
             }
-            public static object ListLowBrushSecond(IServiceProvider b)
+            public static object ListLowBrushSecond(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemListLowColor");
+                return CreateBrushFromResource(serviceProvider, "SystemListLowColor");
             }
-            public static object ChromeLowBrush(IServiceProvider b)
+            public static object ChromeLowBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemChromeLowColor");
+                return CreateBrushFromResource(serviceProvider, "SystemChromeLowColor");
             }
-            public static object ChromeMediumLowBrush(IServiceProvider b)
+            public static object ChromeMediumLowBrush(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemChromeMediumLowColor");
+                return CreateBrushFromResource(serviceProvider, "SystemChromeMediumLowColor");
             }
-            public static object WhiteBrushThird(IServiceProvider b)
+            public static object WhiteBrushThird(IServiceProvider serviceProvider)
             {
                 return new SolidColorBrush() { Color = Color.FromUInt32(16777215u) };
             }
-            public static object BaseHighBrushThird(IServiceProvider b)
+            public static object BaseHighBrushThird(IServiceProvider serviceProvider)
             {
-                return CreateBrushFromResource(b, "SystemBaseHighColor");
+                return CreateBrushFromResource(serviceProvider, "SystemBaseHighColor");
             }
         }
     }

@@ -30,534 +30,534 @@ internal partial class MacOsTheme : Avalonia.Styling.Styles
         /// each with its own lookup. Changing the key string here leaves them pointing at the old
         /// brush.
         /// </summary>
-        public static object BuildHighlightAltBaseHighBrush(IServiceProvider b)
+        public static object BuildHighlightAltBaseHighBrush(IServiceProvider serviceProvider)
         {
             // The context must exist before ProvideValue runs, because ProvideValue uses it as its
             // service provider for the lookup. Which resource dictionaries are searched, and in
             // what order, depends entirely on the context CreateContext returns.
-            var c = CreateContext(b);
+            var context = CreateContext(serviceProvider);
             // If no resource with this key can be reached from the context, Avalonia's
             // StaticResourceExtension throws instead of returning null. Renaming or removing a
             // SystemControl brush in the application's resources therefore fails when the style
             // that calls this method is built, not when it is drawn.
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// No other method in this class resolves this key.
         /// </summary>
-        public static object BuildPageTextBaseHighBrush(IServiceProvider b)
+        public static object BuildPageTextBaseHighBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlPageTextBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlPageTextBaseHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// This resolves the same key as BuildHighlightAltBaseHighBrush, with a separate lookup on
         /// every call.
         /// </summary>
-        public static object BuildHighlightAltBaseHighBrushSecond(IServiceProvider b)
+        public static object BuildHighlightAltBaseHighBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlForegroundBaseMediumBrush is also resolved by the Second and Third
         /// variants.
         /// </summary>
-        public static object BuildForegroundBaseMediumBrush(IServiceProvider b)
+        public static object BuildForegroundBaseMediumBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlHighlightBaseMediumHighBrush is also resolved by the Second variant.
         /// </summary>
-        public static object BuildHighlightBaseMediumHighBrush(IServiceProvider b)
+        public static object BuildHighlightBaseMediumHighBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightBaseMediumHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightBaseMediumHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// No other method in this class resolves this key. Keep it distinct from
         /// SystemControlHighlightBaseMediumHighBrush, which has its own methods.
         /// </summary>
-        public static object BuildHighlightBaseMediumBrush(IServiceProvider b)
+        public static object BuildHighlightBaseMediumBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightBaseMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightBaseMediumBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlDisabledBaseLowBrush is also resolved by the Second variant.
         /// SystemControlDisabledBaseMediumLowBrush is a different key and is resolved by the
         /// DisabledBaseMediumLow methods.
         /// </summary>
-        public static object BuildDisabledBaseLowBrush(IServiceProvider b)
+        public static object BuildDisabledBaseLowBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseLowBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlForegroundBaseMediumHighBrush is also resolved by the Second and Third
         /// variants.
         /// </summary>
-        public static object BuildForegroundBaseMediumHighBrush(IServiceProvider b)
+        public static object BuildForegroundBaseMediumHighBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlDisabledBaseMediumLowBrush is also resolved by the Second through Seventh
         /// variants, each on its own.
         /// </summary>
-        public static object BuildDisabledBaseMediumLowBrush(IServiceProvider b)
+        public static object BuildDisabledBaseMediumLowBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlHighlightAltBaseMediumHighBrush is also resolved by the Second variant,
         /// which follows directly below.
         /// </summary>
-        public static object BuildHighlightAltBaseMediumHighBrush(IServiceProvider b)
+        public static object BuildHighlightAltBaseMediumHighBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseMediumHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseMediumHighBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAltBaseMediumHighBrushSecond(IServiceProvider b)
+        public static object BuildHighlightAltBaseMediumHighBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseMediumHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseMediumHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlTransientBackgroundBrush is resolved here and by the Second and Third
         /// variants. It is kept separate from SystemControlTransientBorderBrush, so background and
         /// border can be restyled independently.
         /// </summary>
-        public static object BuildTransientBackgroundBrush(IServiceProvider b)
+        public static object BuildTransientBackgroundBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBackgroundBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBackgroundBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlTransientBorderBrush is also resolved by the Second and Third variants.
         /// </summary>
-        public static object BuildTransientBorderBrush(IServiceProvider b)
+        public static object BuildTransientBorderBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBorderBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBorderBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlTransparentBrush is the most repeated key in this class. This method and
         /// the Second through Eighteenth variants all resolve it. Nothing ties the copies together,
         /// so a rename has to be applied to every one of them.
         /// </summary>
-        public static object BuildTransparentBrush(IServiceProvider b)
+        public static object BuildTransparentBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlHighlightListLowBrush is resolved only here.
         /// SystemControlHighlightListMediumBrush is resolved only by the method that follows.
         /// </summary>
-        public static object BuildHighlightListLowBrush(IServiceProvider b)
+        public static object BuildHighlightListLowBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightListLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightListLowBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightListMediumBrush(IServiceProvider b)
+        public static object BuildHighlightListMediumBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightListMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightListMediumBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// This is the first repeat of SystemControlTransparentBrush. Like every other copy, it
         /// returns whatever the lookup finds at the moment it is called.
         /// </summary>
-        public static object BuildTransparentBrushSecond(IServiceProvider b)
+        public static object BuildTransparentBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlForegroundBaseHighBrush is resolved here and by the Second through
         /// Thirteenth variants. Each variant does an independent lookup of the same key.
         /// </summary>
-        public static object BuildForegroundBaseHighBrush(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAltBaseHighBrushThird(IServiceProvider b)
+        public static object BuildHighlightAltBaseHighBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAltBaseHighBrushFourth(IServiceProvider b)
+        public static object BuildHighlightAltBaseHighBrushFourth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// This repeats the SystemControlDisabledBaseMediumLowBrush lookup, independently of the
         /// other copies.
         /// </summary>
-        public static object BuildDisabledBaseMediumLowBrushSecond(IServiceProvider b)
+        public static object BuildDisabledBaseMediumLowBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseMediumHighBrushSecond(IServiceProvider b)
+        public static object BuildForegroundBaseMediumHighBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumHighBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAltBaseHighBrushFifth(IServiceProvider b)
+        public static object BuildHighlightAltBaseHighBrushFifth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAltBaseHighBrushSixth(IServiceProvider b)
+        public static object BuildHighlightAltBaseHighBrushSixth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAltBaseHighBrushSeventh(IServiceProvider b)
+        public static object BuildHighlightAltBaseHighBrushSeventh(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildDisabledBaseMediumLowBrushThird(IServiceProvider b)
+        public static object BuildDisabledBaseMediumLowBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseMediumBrushSecond(IServiceProvider b)
+        public static object BuildForegroundBaseMediumBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlHighlightAltBaseMediumBrush is also resolved by the Second variant, which
         /// follows directly below.
         /// </summary>
-        public static object BuildHighlightAltBaseMediumBrush(IServiceProvider b)
+        public static object BuildHighlightAltBaseMediumBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseMediumBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAltBaseMediumBrushSecond(IServiceProvider b)
+        public static object BuildHighlightAltBaseMediumBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltBaseMediumBrush"}.ProvideValue(context);
         }
-        public static object BuildDisabledBaseMediumLowBrushFourth(IServiceProvider b)
+        public static object BuildDisabledBaseMediumLowBrushFourth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue(context);
         }
-        public static object BuildTransientBackgroundBrushSecond(IServiceProvider b)
+        public static object BuildTransientBackgroundBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBackgroundBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBackgroundBrush"}.ProvideValue(context);
         }
-        public static object BuildTransientBorderBrushSecond(IServiceProvider b)
+        public static object BuildTransientBorderBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBorderBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBorderBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// This repeats the SystemControlForegroundBaseHighBrush lookup. A renamed resource key
         /// makes this call throw just as the first one does.
         /// </summary>
-        public static object BuildForegroundBaseHighBrushSecond(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushThird(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlDisabledChromeDisabledLowBrush is also resolved by the Second variant.
         /// </summary>
-        public static object BuildDisabledChromeDisabledLowBrush(IServiceProvider b)
+        public static object BuildDisabledChromeDisabledLowBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledChromeDisabledLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledChromeDisabledLowBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// The three Background keys resolved here and in the next two methods are all different
         /// resources. Each is resolved by exactly one method in this class.
         /// </summary>
-        public static object BuildBackgroundAltMediumLowBrush(IServiceProvider b)
+        public static object BuildBackgroundAltMediumLowBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlBackgroundAltMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlBackgroundAltMediumLowBrush"}.ProvideValue(context);
         }
-        public static object BuildBackgroundAltMediumBrush(IServiceProvider b)
+        public static object BuildBackgroundAltMediumBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlBackgroundAltMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlBackgroundAltMediumBrush"}.ProvideValue(context);
         }
-        public static object BuildBackgroundBaseLowBrush(IServiceProvider b)
+        public static object BuildBackgroundBaseLowBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlBackgroundBaseLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlBackgroundBaseLowBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlHighlightAccentBrush is also resolved by the Second through Fourth
         /// variants. Because every lookup is static, a change to the accent brush is not picked up
         /// by values that have already been resolved.
         /// </summary>
-        public static object BuildHighlightAccentBrush(IServiceProvider b)
+        public static object BuildHighlightAccentBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAccentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAccentBrush"}.ProvideValue(context);
         }
-        public static object BuildDisabledBaseLowBrushSecond(IServiceProvider b)
+        public static object BuildDisabledBaseLowBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseLowBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// SystemControlPageTextBaseMediumBrush is also resolved by the Second variant, which
         /// follows directly below. SystemControlPageTextBaseHighBrush is a separate key and is
         /// resolved only by BuildPageTextBaseHighBrush.
         /// </summary>
-        public static object BuildPageTextBaseMediumBrush(IServiceProvider b)
+        public static object BuildPageTextBaseMediumBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlPageTextBaseMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlPageTextBaseMediumBrush"}.ProvideValue(context);
         }
-        public static object BuildPageTextBaseMediumBrushSecond(IServiceProvider b)
+        public static object BuildPageTextBaseMediumBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlPageTextBaseMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlPageTextBaseMediumBrush"}.ProvideValue(context);
         }
-        public static object BuildDisabledChromeDisabledLowBrushSecond(IServiceProvider b)
+        public static object BuildDisabledChromeDisabledLowBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledChromeDisabledLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledChromeDisabledLowBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// This repeats the SystemControlHighlightAccentBrush lookup, independently of the other
         /// copies.
         /// </summary>
-        public static object BuildHighlightAccentBrushSecond(IServiceProvider b)
+        public static object BuildHighlightAccentBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAccentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAccentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushThird(IServiceProvider b)
+        public static object BuildTransparentBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushFourth(IServiceProvider b)
+        public static object BuildTransparentBrushFourth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAccentBrushThird(IServiceProvider b)
+        public static object BuildHighlightAccentBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAccentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAccentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushFifth(IServiceProvider b)
+        public static object BuildTransparentBrushFifth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushSixth(IServiceProvider b)
+        public static object BuildTransparentBrushSixth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushSeventh(IServiceProvider b)
+        public static object BuildTransparentBrushSeventh(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightAccentBrushFourth(IServiceProvider b)
+        public static object BuildHighlightAccentBrushFourth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAccentBrush"}.ProvideValue((IServiceProvider)c);
-        }
-        /// <summary>
-        /// No other method in this class resolves this key.
-        /// </summary>
-        public static object BuildHighlightAltChromeWhiteBrush(IServiceProvider b)
-        {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltChromeWhiteBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAccentBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// No other method in this class resolves this key.
         /// </summary>
-        public static object BuildBackgroundAltHighBrush(IServiceProvider b)
+        public static object BuildHighlightAltChromeWhiteBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlBackgroundAltHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightAltChromeWhiteBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseMediumBrushThird(IServiceProvider b)
+        /// <summary>
+        /// No other method in this class resolves this key.
+        /// </summary>
+        public static object BuildBackgroundAltHighBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlBackgroundAltHighBrush"}.ProvideValue(context);
         }
-        public static object BuildHighlightBaseMediumHighBrushSecond(IServiceProvider b)
+        public static object BuildForegroundBaseMediumBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightBaseMediumHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseMediumHighBrushThird(IServiceProvider b)
+        public static object BuildHighlightBaseMediumHighBrushSecond(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlHighlightBaseMediumHighBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushFourth(IServiceProvider b)
+        public static object BuildForegroundBaseMediumHighBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumHighBrush"}.ProvideValue(context);
+        }
+        public static object BuildForegroundBaseHighBrushFourth(IServiceProvider serviceProvider)
+        {
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// No other method in this class resolves this key. It is separate from
         /// SystemControlForegroundBaseMediumBrush and SystemControlForegroundBaseMediumHighBrush.
         /// </summary>
-        public static object BuildForegroundBaseMediumLowBrush(IServiceProvider b)
+        public static object BuildForegroundBaseMediumLowBrush(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseMediumLowBrush"}.ProvideValue(context);
         }
-        public static object BuildTransientBackgroundBrushThird(IServiceProvider b)
+        public static object BuildTransientBackgroundBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBackgroundBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBackgroundBrush"}.ProvideValue(context);
         }
-        public static object BuildTransientBorderBrushThird(IServiceProvider b)
+        public static object BuildTransientBorderBrushThird(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBorderBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransientBorderBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushFifth(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushFifth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushSixth(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushSixth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushSeventh(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushSeventh(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildDisabledBaseMediumLowBrushFifth(IServiceProvider b)
+        public static object BuildDisabledBaseMediumLowBrushFifth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushEighth(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushEighth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushNinth(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushNinth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushTenth(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushTenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildDisabledBaseMediumLowBrushSixth(IServiceProvider b)
+        public static object BuildDisabledBaseMediumLowBrushSixth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushEleventh(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushEleventh(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushTwelfth(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushTwelfth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildForegroundBaseHighBrushThirteenth(IServiceProvider b)
+        public static object BuildForegroundBaseHighBrushThirteenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlForegroundBaseHighBrush"}.ProvideValue(context);
         }
-        public static object BuildDisabledBaseMediumLowBrushSeventh(IServiceProvider b)
+        public static object BuildDisabledBaseMediumLowBrushSeventh(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlDisabledBaseMediumLowBrush"}.ProvideValue(context);
         }
         /// <summary>
         /// From here to the end of the class, every method resolves SystemControlTransparentBrush
         /// through its own static lookup.
         /// </summary>
-        public static object BuildTransparentBrushEighth(IServiceProvider b)
+        public static object BuildTransparentBrushEighth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushNinth(IServiceProvider b)
+        public static object BuildTransparentBrushNinth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushTenth(IServiceProvider b)
+        public static object BuildTransparentBrushTenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushEleventh(IServiceProvider b)
+        public static object BuildTransparentBrushEleventh(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushTwelfth(IServiceProvider b)
+        public static object BuildTransparentBrushTwelfth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushThirteenth(IServiceProvider b)
+        public static object BuildTransparentBrushThirteenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushFourteenth(IServiceProvider b)
+        public static object BuildTransparentBrushFourteenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushFifteenth(IServiceProvider b)
+        public static object BuildTransparentBrushFifteenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushSixteenth(IServiceProvider b)
+        public static object BuildTransparentBrushSixteenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushSeventeenth(IServiceProvider b)
+        public static object BuildTransparentBrushSeventeenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
-        public static object BuildTransparentBrushEighteenth(IServiceProvider b)
+        public static object BuildTransparentBrushEighteenth(IServiceProvider serviceProvider)
         {
-            var c = CreateContext(b);
-            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue((IServiceProvider)c);
+            var context = CreateContext(serviceProvider);
+            return new Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(){ResourceKey = "SystemControlTransparentBrush"}.ProvideValue(context);
         }
     }
 }
