@@ -40,9 +40,9 @@ internal partial class MacOsTheme : Styles
 
         public static object BackgroundAccentResource(IServiceProvider sp) => StaticBrush(sp, "SystemControlBackgroundAccentBrush");
 
-        public static object AccentColorLight1Binding(IServiceProvider sp) => DynamicColorBrush(sp, "SystemAccentColorLight1");
+        public static object AccentLight1BoundBrush(IServiceProvider sp) => DynamicColorBrush(sp, "SystemAccentColorLight1");
 
-        public static object AccentColorDark1Binding(IServiceProvider sp) => DynamicColorBrush(sp, "SystemAccentColorDark1");
+        public static object AccentDark1BoundBrush(IServiceProvider sp) => DynamicColorBrush(sp, "SystemAccentColorDark1");
 
         public static object BackgroundBaseLowResource(IServiceProvider sp) => StaticBrush(sp, "SystemControlBackgroundBaseLowBrush");
 
@@ -124,7 +124,7 @@ internal partial class MacOsTheme : Styles
 
         public static object HighlightAccentResource(IServiceProvider sp) => StaticBrush(sp, "SystemControlHighlightAccentBrush");
 
-        public static object AccentColorLight1BindingSecond(IServiceProvider sp) => DynamicColorBrush(sp, "SystemAccentColorLight1");
+        public static object AccentLight1BoundBrushSecond(IServiceProvider sp) => DynamicColorBrush(sp, "SystemAccentColorLight1");
 
         public static object HighlightBaseMediumLowResource(IServiceProvider sp) => StaticBrush(sp, "SystemControlHighlightBaseMediumLowBrush");
 

@@ -104,7 +104,7 @@ internal partial class MacOsTheme : Styles
             };
         }
 
-        public static object CreateColorBrushVariantA(IServiceProvider serviceProvider)
+        public static object CreateSolidBrushFF1D170F(IServiceProvider serviceProvider)
         {
             return new SolidColorBrush
             {
@@ -112,7 +112,7 @@ internal partial class MacOsTheme : Styles
             };
         }
 
-        public static object CreateColorBrushVariantB(IServiceProvider serviceProvider)
+        public static object CreateSolidBrushFFCACACA(IServiceProvider serviceProvider)
         {
             return new SolidColorBrush
             {
@@ -245,7 +245,7 @@ internal partial class MacOsTheme : Styles
         /// <summary>
         /// Only the two right-hand corners keep their radius.
         /// </summary>
-        public static object CreateDiagonalCornerRadiusFilterA(IServiceProvider serviceProvider)
+        public static object CreateRightCornerRadiusFilter(IServiceProvider serviceProvider)
         {
             return new CornerRadiusFilterConverter
             {
@@ -264,7 +264,7 @@ internal partial class MacOsTheme : Styles
         /// <summary>
         /// Only the two left-hand corners keep their radius.
         /// </summary>
-        public static object CreateDiagonalCornerRadiusFilterB(IServiceProvider serviceProvider)
+        public static object CreateLeftCornerRadiusFilter(IServiceProvider serviceProvider)
         {
             return new CornerRadiusFilterConverter
             {

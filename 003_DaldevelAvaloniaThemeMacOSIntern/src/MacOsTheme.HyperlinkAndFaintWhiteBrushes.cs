@@ -298,7 +298,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
             /// This forwards SystemBaseHighColor, a colour resource, so the returned value is
             /// whatever that key holds, not a brush built here.
             /// </summary>
-            public static object BaseHighColorBrush(global::System.IServiceProvider serviceProvider)
+            public static object BaseHighColor(global::System.IServiceProvider serviceProvider)
             {
                 var context = CreateContext(serviceProvider);
                 var resource = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension{ResourceKey = "SystemBaseHighColor"};

@@ -232,7 +232,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
             /// This is a fixed opaque ARGB colour (top byte 0xFF). It does not follow theme or
             /// system colour changes, unlike the resource-backed builders.
             /// </summary>
-            public static object CreateSolidBrushArgb4288322202(IServiceProvider serviceProvider)
+            public static object CreateSolidBrushFF9A9A9A(IServiceProvider serviceProvider)
             {
                 return new SolidColorBrush { Color = Color.FromUInt32(0xFF9A9A9A) };
             }
@@ -241,7 +241,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
             /// This is a fixed opaque ARGB colour. It is built anew per call and is independent of
             /// the accent resources.
             /// </summary>
-            public static object CreateSolidBrushArgb4278221012(IServiceProvider serviceProvider)
+            public static object CreateSolidBrushFF0078D4(IServiceProvider serviceProvider)
             {
                 return new SolidColorBrush { Color = Color.FromUInt32(0xFF0078D4) };
             }
@@ -249,7 +249,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
             /// <summary>
             /// This is a fixed opaque ARGB colour with no theme dependency.
             /// </summary>
-            public static object CreateSolidBrushArgb4279405380(IServiceProvider serviceProvider)
+            public static object CreateSolidBrushFF128B44(IServiceProvider serviceProvider)
             {
                 return new SolidColorBrush { Color = Color.FromUInt32(0xFF128B44) };
             }
@@ -257,7 +257,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
             /// <summary>
             /// This is a fixed opaque ARGB colour with no theme dependency.
             /// </summary>
-            public static object CreateSolidBrushArgb4294951702(IServiceProvider serviceProvider)
+            public static object CreateSolidBrushFFFFC316(IServiceProvider serviceProvider)
             {
                 return new SolidColorBrush { Color = Color.FromUInt32(0xFFFFC316) };
             }
@@ -265,7 +265,7 @@ namespace Daldevel.AvaloniaTheme.MacOS.Internal
             /// <summary>
             /// This is a fixed opaque ARGB colour with no theme dependency.
             /// </summary>
-            public static object CreateSolidBrushArgb4293933334(IServiceProvider serviceProvider)
+            public static object CreateSolidBrushFFF03916(IServiceProvider serviceProvider)
             {
                 return new SolidColorBrush { Color = Color.FromUInt32(0xFFF03916) };
             }
