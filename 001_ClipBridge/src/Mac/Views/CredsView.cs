@@ -187,13 +187,10 @@ static class HealthWindow
                 foreach (var item in group.Items)
                 {
                     var row = new DockPanel();
-                    // Copy the id into a per-iteration local so each "查看" handler closes over its
-                    // own entry.
-                    var id = item.Id;
                     var view = DialogKit.Btn("查看");
                     // Setting picked before Close ensures PickAsync returns this id; closing by
                     // any other means leaves it null.
-                    view.Click += (_, _) => { picked = id; win.Close(); };
+                    view.Click += (_, _) => { picked = item.Id; win.Close(); };
                     DockPanel.SetDock(view, Dock.Right);
                     row.Children.Add(view);
                     row.Children.Add(new TextBlock

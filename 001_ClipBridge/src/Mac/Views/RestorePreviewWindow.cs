@@ -47,10 +47,7 @@ internal static class RestorePreviewWindow
                         IsChecked = selection.IsSelected(item.Id),
                         Margin = new Thickness(8, 1, 0, 1),
                     };
-                    // The id is copied into a local for the lambda, so each checkbox toggles its
-                    // own entry.
-                    var id = item.Id;
-                    cb.IsCheckedChanged += (_, _) => selection.Set(id, cb.IsChecked == true);
+                    cb.IsCheckedChanged += (_, _) => selection.Set(item.Id, cb.IsChecked == true);
                     checks.Add(cb);
                     sp.Children.Add(cb);
                 }

@@ -139,14 +139,14 @@ public sealed class TransferTracker
             case FileOfferedEvent e:
                 // A repeated offer for a known id updates that row in place instead of adding a
                 // second one.
-                if (!_byId.TryGetValue(e.TransferId, out var fresh))
+                if (!_byId.TryGetValue(e.TransferId, out var row))
                 {
-                    fresh = new TransferRow(e.TransferId);
-                    _byId[e.TransferId] = fresh;
+                    row = new TransferRow(e.TransferId);
+                    _byId[e.TransferId] = row;
                     // New offers go to the top of the list.
-                    Rows.Insert(0, fresh);
+                    Rows.Insert(0, row);
                 }
-                fresh.Set(e.From, e.FromName, incoming: true, name: e.Name, size: e.Size,
+                row.Set(e.From, e.FromName, incoming: true, name: e.Name, size: e.Size,
                     state: "offered", createdAt: DateTimeOffset.UtcNow.ToUnixTimeSeconds());
                 return true;
             case FileStateEvent e:

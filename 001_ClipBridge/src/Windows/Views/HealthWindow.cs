@@ -62,11 +62,9 @@ internal static class HealthWindow
                 foreach (var item in group.Items)
                 {
                     var row = new DockPanel { Margin = new Thickness(0, 2, 0, 2) };
-                    // Copied into a local so each row's handler keeps its own item id.
-                    string id = item.Id;
                     var view = DialogKit.Btn("查看", (_, _) =>
                     {
-                        picked = id;
+                        picked = item.Id;
                         // Setting DialogResult ends ShowDialog, so only one item can be picked per
                         // opening.
                         w.DialogResult = true;
